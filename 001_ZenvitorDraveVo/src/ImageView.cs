@@ -584,9 +584,9 @@ namespace Zenvitor.DraveVo
                 this.SafeInvokeCallback(() =>
                 {
                     DataGridViewRow row = imageFiles.ContainsKey(filePath) ? imageFiles[filePath] : null;
-                    if (row != null && row.Cells.Count > 4)
+                    if (row != null && row.Cells.Count > 5)
                     {
-                        if (row.Cells[4] is DataGridViewTextBoxCell cell)
+                        if (row.Cells[5] is DataGridViewTextBoxCell cell)
                         {
                             // CompressProgress is a fraction, so 0.425 shows as "42.5%". A path no
                             // longer in the map is ignored.

@@ -1,6 +1,5 @@
 using Zenvitor.DraveVo.Controls;
 using Zenvitor.DraveVo.Forms;
-using Zenvitor.CommUtilities.Windows;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -11,7 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Tongji.ZenvitorBVRApp;
 using static Zenvitor.DraveVo.BehaviorData;
 
 namespace Zenvitor.DraveVo
@@ -422,7 +420,7 @@ namespace Zenvitor.DraveVo
                 helpRect = new Rectangle(
                     helpRect.X + dgvList.Width - DpiHelper.GetScaledValue(210, ScaleXY.X), helpRect.Y + dgvList.ColumnHeadersHeight,
                     DpiHelper.GetScaledValue(30, ScaleXY.X), dgvList.ColumnHeadersHeight);
-                AppConfig.AppShowVideoTip = !VideoTipForm.Show(this.FindForm(), GetBoundsOnScreen(), panelSlider.GetBoundsOnScreen(),
+                AppConfig.AppShowVideoTip = !VideoTipForm.Show(this.FindForm(), this.GetBoundsOnScreen(), panelSlider.GetBoundsOnScreen(),
                     sizeColumnHeader, helpRect);
                 tipShowed = true;
             }
@@ -646,7 +644,7 @@ namespace Zenvitor.DraveVo
                     outFileDirectory = Path.GetDirectoryName(outPath);
                     vf.SetOutFilePath(outPath);
 
-                    long compressedSize = ccArg.FileCompressedSize.CompressedSize;
+                    long compressedSize = (long)ccArg.FileCompressedSize.CompressedSize;
                     log.InfoFormat("Compressing video file FROM: {0}, TO: {1}, width: {2}, height: {3}",
                         vf.FilePath, vf.OutputFilePath, ccArg.Size.Width, ccArg.Size.Height);
                     try

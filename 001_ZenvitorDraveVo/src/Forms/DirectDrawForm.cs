@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Zenvitor.Tools;
-using Zenvitor.Tools.Forms;
 
 namespace Zenvitor.DraveVo.Forms
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
-using Zenvitor.DraveVo.Entity;
 
 namespace Zenvitor.DraveVo.Forms
 {

@@ -7,7 +7,7 @@ export DEBIAN_FRONTEND=noninteractive
 apt-get update -qq
 apt-get install -y -qq mono-runtime mono-devel libmono-system-windows-forms4.0-cil libgdiplus \
     xvfb xauth ffmpeg gcc fonts-dejavu-core fonts-wqy-microhei poppler-utils >/dev/null
-dotnet build tests/Tests.csproj -nologo -v q
+dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly
 out=tests/bin/Debug/net48
 runner=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48" -name xunit.console.exe)
 export MONO_IOMAP=all ZENVITOR_DATA="$(mktemp -d)" PATH="$PWD/stubs/explorer:$PATH"

@@ -46,21 +46,18 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the action, answering each message box it opens with the answer; returns the texts
-        /// of the boxes.
+        /// Runs the action, handling each form of type T (by type name) that it opens.
         /// </summary>
-        public static string Answer(DialogResult answer, Action action)
+        public static void OnForm(string typeName, Action<Form> handle, Action action)
         {
-            string texts = "";
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (form.GetType().Name == "MessageBoxForm")
+                    if (form.GetType().Name == typeName && form.Visible)
                     {
-                        texts += Field<string>(form, "msgbox_text") + "\n";
-                        form.DialogResult = answer;
+                        handle(form);
                     }
                 }
             };
@@ -74,6 +71,19 @@ namespace Tests
                 timer.Stop();
                 timer.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Runs the action, answering each message box it opens; returns the boxes' texts.
+        /// </summary>
+        public static string Answer(DialogResult answer, Action action)
+        {
+            string texts = "";
+            OnForm("MessageBoxForm", form =>
+            {
+                texts += Field<string>(form, "msgbox_text") + "\n";
+                form.DialogResult = answer;
+            }, action);
             return texts;
         }
     }

@@ -25,7 +25,7 @@ namespace Zenvitor.DraveVo
     {
         public ImageFile(string filePath) : base(filePath)
         {
-            using (Image image = Image.FromFile(filePath))
+            using (Image image = Load(filePath))
             {
                 FileResolve = new Resolve { Width = image.Width, Height = image.Height };
                 FileCompressedResolve = new Resolve { Width = image.Width, Height = image.Height };
@@ -58,7 +58,7 @@ namespace Zenvitor.DraveVo
         {
             CompressProgress = 0;
             Size size;
-            using (Image source = Image.FromFile(FilePath))
+            using (Image source = Load(FilePath))
             {
                 size = source.Size;
                 string[] values = (parameter ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -79,18 +79,21 @@ namespace Zenvitor.DraveVo
                         graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                         graphics.DrawImage(source, 0, 0, size.Width, size.Height);
                     }
-                    if (jpeg)
+                    using (FileStream output = File.Create(outputPath))
                     {
-                        ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == "image/jpeg");
-                        using (EncoderParameters encoderParameters = new EncoderParameters(1))
+                        if (jpeg)
                         {
-                            encoderParameters.Param[0] = new EncoderParameter(Encoder.Quality, GetJpegQuality(strength));
-                            target.Save(outputPath, codec, encoderParameters);
+                            ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == "image/jpeg");
+                            using (EncoderParameters encoderParameters = new EncoderParameters(1))
+                            {
+                                encoderParameters.Param[0] = new EncoderParameter(Encoder.Quality, GetJpegQuality(strength));
+                                target.Save(output, codec, encoderParameters);
+                            }
                         }
-                    }
-                    else
-                    {
-                        target.Save(outputPath, GetFormat(ext));
+                        else
+                        {
+                            target.Save(output, GetFormat(ext));
+                        }
                     }
                 }
             }
@@ -101,6 +104,15 @@ namespace Zenvitor.DraveVo
             FileCompressedResolve.Width = size.Width;
             FileCompressedResolve.Height = size.Height;
             CompressProgress = 1;
+        }
+
+        /// <summary>
+        /// Reads the whole file first, so the path goes through the framework's file access and
+        /// the image does not keep the file open.
+        /// </summary>
+        private static Image Load(string path)
+        {
+            return Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
         }
 
         private static ImageFormat GetFormat(string ext)

@@ -39,19 +39,6 @@ namespace Zenvitor.WinAPI
         private static readonly MethodInfo paintEnd = xplatUI?.GetMethod("PaintEventEnd", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
 
         /// <summary>
-        /// Keeps the callback that tells the win32 stand-in where a TrackBar's thumb is.
-        /// </summary>
-        private static readonly Win32.ThumbRectCallback thumbRect = GetThumbRect;
-
-        static User32()
-        {
-            if (xplatUI != null)
-            {
-                Win32.SetThumbRectCallback(thumbRect);
-            }
-        }
-
-        /// <summary>
         /// The paint started by BeginPaint for each window, until EndPaint.
         /// </summary>
         private static readonly System.Collections.Generic.Dictionary<IntPtr, object> painting = new System.Collections.Generic.Dictionary<IntPtr, object>();
@@ -87,7 +74,7 @@ namespace Zenvitor.WinAPI
         /// Mono places a TrackBar's thumb while its theme draws the bar, so the bar is drawn once
         /// into a scratch bitmap before its ThumbPos is read.
         /// </summary>
-        private static void GetThumbRect(IntPtr hWnd, ref RECT rect)
+        internal static void GetThumbRect(IntPtr hWnd, ref RECT rect)
         {
             if (Control.FromHandle(hWnd) is TrackBar bar && bar.Width > 0 && bar.Height > 0)
             {
@@ -124,8 +111,54 @@ namespace Zenvitor.WinAPI
 
         internal delegate void ThumbRectCallback(IntPtr hWnd, ref RECT rect);
 
+        internal delegate void LayeredCallback(IntPtr hWnd, IntPtr image);
+
         [DllImport("user32.dll")]
         internal static extern void SetThumbRectCallback(ThumbRectCallback callback);
+
+        [DllImport("user32.dll")]
+        internal static extern void SetLayeredCallback(LayeredCallback callback);
+    }
+
+    /// <summary>
+    /// Under Mono, hands the win32 stand-in the callbacks it needs as soon as this library loads.
+    /// </summary>
+    internal static class MonoCallbacks
+    {
+        private static readonly Win32.ThumbRectCallback thumbRect = User32.GetThumbRect;
+        private static readonly Win32.LayeredCallback layered = ShowLayered;
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register()
+        {
+            if (Type.GetType("Mono.Runtime") != null && Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Win32.SetThumbRectCallback(thumbRect);
+                Win32.SetLayeredCallback(layered);
+            }
+        }
+
+        /// <summary>
+        /// A layered window cannot blend with the desktop here, so its bitmap becomes the
+        /// window's background.
+        /// </summary>
+        private static void ShowLayered(IntPtr hWnd, IntPtr image)
+        {
+            if (Control.FromHandle(hWnd) is Form form)
+            {
+                System.Drawing.Image old = form.BackgroundImage;
+                form.BackgroundImage = System.Drawing.Image.FromHbitmap(image);
+                old?.Dispose();
+            }
+        }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }
 

@@ -25,6 +25,14 @@ namespace Zenvitor.DraveVo.Controls.DataGridView
             return value as string ?? "";
         }
 
+        /// <summary>
+        /// The whole cell; the image cell's own bounds would need an Image value.
+        /// </summary>
+        protected override Rectangle GetContentBounds(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex)
+        {
+            return new Rectangle(0, 0, OwningColumn?.Width ?? 0, DataGridView?.Rows[rowIndex].Height ?? 0);
+        }
+
         protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
         {
             base.OnMouseClick(e);

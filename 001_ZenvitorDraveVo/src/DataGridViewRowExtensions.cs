@@ -30,7 +30,7 @@ namespace Zenvitor.DraveVo
         }
 
         /// <summary>
-        /// File, size, status; the compressed-size cell keeps the file in its Tag.
+        /// File, size, target size, status; the compressed-size cell keeps the file in its Tag.
         /// </summary>
         public static void UpdateVideoFile(this DataGridViewRow row)
         {
@@ -39,6 +39,7 @@ namespace Zenvitor.DraveVo
                 row.Cells[0].Value = Path.GetFileName(file.FilePath);
                 row.Cells[1].Value = FormatSize(file.FileSize);
                 row.Cells[2].Tag = file;
+                (row.Cells[3] as Controls.DataGridViewVideoSizeCell)?.SetVideoSizeValue(file.CompressSize);
                 row.Cells[4].Value = FormatProgress(file);
             }
         }

@@ -13,6 +13,8 @@ namespace WXPdfCompress
         private const string Key =
           "PUT+YOUR+ASPOSE+LICENSE+HERE";
 
+        private const string WatermarkText = "WXPdfCompress";
+
         private static void Main(string[] args)
         {
             License();
@@ -275,7 +277,11 @@ namespace WXPdfCompress
             var bResult = false;
             try
             {
-
+                foreach (Page page in pdfDocument.Pages)
+                {
+                    page.AddStamp(new TextStamp(WatermarkText) { Opacity = 0.3, RotateAngle = 45 });
+                }
+                bResult = true;
             }
             catch (Exception err)
             {

@@ -15,6 +15,7 @@ namespace Tests
             MainForm form = MainForm.Instance;
             if (!form.Visible)
             {
+                Account.Initialize();
                 form.Show();
             }
             Application.DoEvents();

@@ -165,6 +165,7 @@ namespace Tests
             Assert.True(new FileInfo(output).Length < new FileInfo(input).Length);
             Assert.DoesNotContain("Text page", Poppler("pdftotext", "\"" + output + "\" -"));
             Assert.EndsWith("%", (string)Field<DataGridViewMain>(view, "dgvList").Rows[0].Cells[3].Value);
+            Assert.Contains("{\"click_compressPdf_sum\":1,", File.ReadAllText(Path.Combine(AppConfig.UserAppDataPath, "behavior.log")));
 
             string large = Path.Combine(dir, "large.pdf");
             using (FileStream stream = File.Create(large))

@@ -54,7 +54,7 @@ namespace Zenvitor.CommUtilities
             files.Clear();
         }
 
-        public static string Save(string message)
+        private static string Save(string message)
         {
             string dir = Path.Combine(Config.UserAppDataPath, "feedback", DateTime.Now.ToString("yyyyMMdd_HHmmss_fff"));
             Directory.CreateDirectory(dir);

@@ -71,14 +71,8 @@ namespace Zenvitor.CommUtilities.Native.Passport
             NotAvailable("message");
         }
 
-        /// <summary>
-        /// Records what was asked for, then shows that the service is not available here.
-        /// </summary>
-        public string LastWindow { get; private set; }
-
         private void NotAvailable(string window)
         {
-            LastWindow = window;
             MessageBox.Show(Control.FromHandle(ownerHandle), "The " + window + " service is not available in this build.",
                 "Passport", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

@@ -12,9 +12,6 @@ namespace Aspose.Pdf
 {
     public enum CryptoAlgorithm
     {
-        RC4x40,
-        RC4x128,
-        AESx128,
         AESx256
     }
 
@@ -102,10 +99,7 @@ namespace Aspose.Pdf
         {
             Pdf.SecuritySettings.UserPassword = userPassword;
             Pdf.SecuritySettings.OwnerPassword = ownerPassword;
-            if (algorithm == CryptoAlgorithm.AESx256)
-            {
-                Pdf.SecurityHandler.SetEncryptionToV5();
-            }
+            Pdf.SecurityHandler.SetEncryptionToV5();
         }
 
         public void Save(string path)

@@ -58,6 +58,8 @@ namespace Zenvitor.DraveVo.Controls
             toolTip.SetToolTip(this, text);
         }
 
+        protected bool IsHover => hover;
+
         protected Image CurrentImage
         {
             get { return down || isChecked ? ImageDown : hover ? ImageHover : ImageNormal; }
@@ -109,7 +111,6 @@ namespace Zenvitor.DraveVo.Controls
     public class ImageTextButton : ImageButton
     {
         private string titleText = "";
-        private bool hover;
 
         public string TitleText
         {
@@ -132,18 +133,6 @@ namespace Zenvitor.DraveVo.Controls
             UpdateSize();
         }
 
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            hover = true;
-            base.OnMouseEnter(e);
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            hover = false;
-            base.OnMouseLeave(e);
-        }
-
         private int Gap => DpiHelper.GetScaledValue(4, ScaleXY.X);
 
         private void UpdateSize()
@@ -163,7 +152,7 @@ namespace Zenvitor.DraveVo.Controls
             {
                 e.Graphics.DrawImage(image, Gap, (Height - ImageSize.Height) / 2, ImageSize.Width, ImageSize.Height);
             }
-            Color color = IsChecked ? DownTextColor : hover ? HoverTextColor : NormalTextColor;
+            Color color = IsChecked ? DownTextColor : IsHover ? HoverTextColor : NormalTextColor;
             Rectangle textRect = new Rectangle(ImageSize.Width + Gap * 2, 0, Width - ImageSize.Width - Gap * 2, Height);
             TextRenderer.DrawText(e.Graphics, titleText, Font, textRect, color, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
         }

@@ -107,6 +107,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TheRemoveButtonTakesTheLastRowAndThenTheOnlyOne()
+        {
+            MakeImage("first.png", ImageFormat.Png);
+            MakeImage("last.png", ImageFormat.Png);
+            DataGridViewMain grid = Field<DataGridViewMain>(view, "dgvList");
+
+            ClickCell(grid, 6, 1);
+            WaitFor(() => grid.Rows.Count == 1, 10);
+            Assert.EndsWith("first.png", Files()[0].FilePath);
+            ClickCell(grid, 6, 0);
+            WaitFor(() => grid.Rows.Count == 0, 10);
+        }
+
+        [Fact]
         public void OutputNamesNeverOverwriteAndOtherFilesAreIgnored()
         {
             string source = Path.Combine(dir, "notes.txt");

@@ -26,6 +26,12 @@ namespace Tests
         public void WindowStartsOnTheImageViewAndSwitchesViews()
         {
             MainForm form = ShownWindow();
+            using (MainForm started = new MainForm())
+            {
+                Assert.False(Field<Button>(started, "btnCompress").Enabled);
+            }
+            // The new window took the language menu over; the shown one gets it back.
+            LanguageHelper.LoadUILangItems(Field<ToolStripMenuItem>(form, "tsmiMainLang"));
             ViewButton image = Field<ViewButton>(form, "btnImageView");
             ViewButton video = Field<ViewButton>(form, "btnVideoView");
             ViewButton pdf = Field<ViewButton>(form, "btnPdfView");

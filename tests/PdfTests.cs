@@ -168,11 +168,12 @@ namespace Tests
             Assert.Contains("{\"click_compressPdf_sum\":1,", File.ReadAllText(Path.Combine(AppConfig.UserAppDataPath, "behavior.log")));
 
             string large = Path.Combine(dir, "large.pdf");
-            using (FileStream stream = File.Create(large))
+            File.Copy(input, large);
+            Call(view, "AddDropFile", large);
+            using (FileStream stream = File.OpenWrite(large))
             {
                 stream.SetLength(TrialHelper.PdfFileSizeLimit + 1);
             }
-            Call(view, "AddDropFile", large);
             Assert.Contains(LangEx.Get("Limit3"), Answer(DialogResult.No, view.StartConvert));
         }
     }

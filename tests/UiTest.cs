@@ -32,6 +32,18 @@ namespace Tests
         }
 
         /// <summary>
+        /// Clicks the middle of a grid cell the way Mono delivers a click: down, up, click.
+        /// </summary>
+        public static void ClickCell(DataGridView grid, int column, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            Call(grid, "OnMouseDown", click);
+            Call(grid, "OnMouseUp", click);
+            Call(grid, "OnMouseClick", click);
+        }
+
+        /// <summary>
         /// Pumps the window's messages until the condition holds, or fails after the timeout.
         /// </summary>
         public static void WaitFor(Func<bool> condition, int seconds = 60)

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -93,6 +94,26 @@ namespace Tests
             var streams = Probe(Path.Combine(AppConfig.OutputDir, "clip.mp4"))["streams"];
             Assert.Equal(320, (int)streams[0]["width"]);
             Assert.Equal(8000, (int)streams[1]["sample_rate"]);
+        }
+
+        [Fact]
+        public void ASizeTypedIntoTheCellIsKeptAndItsEditorGoesWithTheRow()
+        {
+            Call(Field<ViewButton>(MainWindowTests.ShownWindow(), "btnVideoView"), "OnClick", EventArgs.Empty);
+            MakeVideo("typed.mp4", true);
+            DataGridViewMain grid = Field<DataGridViewMain>(view, "dgvList");
+            VideoFile file = Files()[0];
+            grid.CurrentCell = grid.Rows[0].Cells[2];
+            grid.BeginEdit(true);
+            var range = (FileCompressedSize)grid.Rows[0].Cells[2].Value;
+            double chosen = Math.Round((range.MinCompressedSize + range.MaxCompressedSize) / 2, 2);
+
+            Field<NumericUpDown>(grid.EditingControl, "nudSize").Value = (decimal)chosen;
+
+            Assert.Equal(" 640 480 " + VideoInfo.Get(file.VideoInfo.Json, chosen, true, 1), file.CompressParameter);
+            ClickCell(grid, 5, 0);
+            WaitFor(() => grid.Rows.Count == 0, 10);
+            Assert.False(grid.EditingControl.Visible);
         }
 
         [Fact]

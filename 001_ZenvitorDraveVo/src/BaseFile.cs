@@ -13,7 +13,6 @@ namespace Zenvitor.DraveVo
         protected BaseFile(string filePath)
         {
             FilePath = filePath;
-            FileSize = File.Exists(filePath) ? new FileInfo(filePath).Length : 0;
         }
 
         /// <summary>
@@ -27,7 +26,10 @@ namespace Zenvitor.DraveVo
 
         public bool Exists => File.Exists(FilePath);
 
-        public long FileSize { get; }
+        /// <summary>
+        /// The file's size now, or 0 when it is gone.
+        /// </summary>
+        public long FileSize => Exists ? new FileInfo(FilePath).Length : 0;
 
         /// <summary>
         /// The size of the written output, or 0 while there is none.

@@ -68,6 +68,7 @@ namespace Zenvitor.DraveVo.Controls
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             DataGridViewCompressSizeControl control = this.DataGridView.EditingControl as DataGridViewCompressSizeControl;
+            control.EditingControlDataGridView = this.DataGridView;
             // A null value gives a 0/0/0 size and skips range setup, so nudSize keeps its designer
             // limits.
             if (this.Value == null)

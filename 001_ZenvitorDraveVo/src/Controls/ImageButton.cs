@@ -160,7 +160,7 @@ namespace Zenvitor.DraveVo.Controls
 
     /// <summary>
     /// A button of the left bar: its image above its title; selected, it is drawn highlighted.
-    /// A click raises Selected.
+    /// A click selects it.
     /// </summary>
     public class ViewButton : Control
     {
@@ -187,13 +187,21 @@ namespace Zenvitor.DraveVo.Controls
 
         public Size ImageSize { get; set; }
 
+        /// <summary>
+        /// Setting it to true when it was false raises Selected.
+        /// </summary>
         public bool IsSelected
         {
             get { return isSelected; }
             set
             {
+                bool selecting = value && !isSelected;
                 isSelected = value;
                 Invalidate();
+                if (selecting)
+                {
+                    Selected(this);
+                }
             }
         }
 
@@ -217,7 +225,7 @@ namespace Zenvitor.DraveVo.Controls
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            Selected(this);
+            IsSelected = true;
         }
 
         protected override void OnMouseEnter(EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -121,24 +122,26 @@ namespace Tests
         }
 
         [Fact]
-        public void ACopyDataMessageShowsTheWindow()
+        public void ASecondStartShowsTheRunningWindowAndEnds()
         {
-            byte[] text = System.Text.Encoding.Unicode.GetBytes("SHOW_MAIN_WINDOW");
-            IntPtr data = System.Runtime.InteropServices.Marshal.AllocHGlobal(text.Length);
-            IntPtr cds = System.Runtime.InteropServices.Marshal.AllocHGlobal(24);
-            try
+            Program.CreateMutex(IntPtr.Zero, true, "Zenvitor.DraveVo.Compress");
+            AppConfig.SaveMainWindowHandle(form.Handle.ToInt32());
+            form.Hide();
+
+            var start = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenvitorDraveVo.exe")) { UseShellExecute = false };
+            using (Process second = Process.Start(start))
             {
-                System.Runtime.InteropServices.Marshal.Copy(text, 0, data, text.Length);
-                System.Runtime.InteropServices.Marshal.StructureToPtr(new Zenvitor.WinAPI.Win32.CopyDataStruct { cbData = text.Length, lpData = data }, cds, false);
-                form.WindowState = FormWindowState.Minimized;
-                object[] args = { Message.Create(form.Handle, 0x4A, IntPtr.Zero, cds) };
-                Call(form, "DefWndProc", args);
-                WaitFor(() => form.WindowState == FormWindowState.Normal, 10);
-            }
-            finally
-            {
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(cds);
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(data);
+                try
+                {
+                    WaitFor(() => second.HasExited && form.Visible, 30);
+                }
+                finally
+                {
+                    if (!second.HasExited)
+                    {
+                        second.Kill();
+                    }
+                }
             }
         }
     }

@@ -5,7 +5,6 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Zenvitor.WinAPI;
 
@@ -25,23 +24,30 @@ namespace Zenvitor.DraveVo
             AppConfig.LoadConfig();
             ConfigureLog();
 
-            bool first;
-            using (Mutex mutex = new Mutex(true, "Zenvitor.DraveVo.Compress", out first))
+            // The mutex stays held until the program ends.
+            CreateMutex(IntPtr.Zero, true, "Zenvitor.DraveVo.Compress");
+            if (Marshal.GetLastWin32Error() == ERROR_ALREADY_EXISTS)
             {
-                if (!first)
-                {
-                    ShowRunningWindow();
-                    return;
-                }
-
-                Account.Initialize();
-                Application.EnableVisualStyles();
-                Application.SetCompatibleTextRenderingDefault(false);
-                log.Info("Started " + App.Version);
-                Application.Run(MainForm.Instance);
-                AppConfig.SaveConfig();
+                ShowRunningWindow();
+                return;
             }
+
+            Account.Initialize();
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            log.Info("Started " + App.Version);
+            Application.Run(MainForm.Instance);
+            AppConfig.SaveConfig();
         }
+
+        private const int ERROR_ALREADY_EXISTS = 183;
+
+        /// <summary>
+        /// A named mutex that all processes see; the last error is ERROR_ALREADY_EXISTS when another
+        /// process already holds the name.
+        /// </summary>
+        [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+        internal static extern IntPtr CreateMutex(IntPtr attributes, bool initialOwner, string name);
 
         private static void ConfigureLog()
         {

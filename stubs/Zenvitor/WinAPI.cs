@@ -1,6 +1,7 @@
 // Stand-in for the maker's Windows API wrappers (Zenvitor.WinAPI) under Mono: the paint calls
 // run Mono's own start and end of painting for the window, so the invalid area is cleared as
-// BeginPaint and EndPaint clear it on Windows. SendMessage goes to the win32 stand-in library.
+// BeginPaint and EndPaint clear it on Windows. SendMessage goes to the win32 stand-in library,
+// which hands WM_COPYDATA back here in the process that holds the window.
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -113,11 +114,23 @@ namespace Zenvitor.WinAPI
 
         internal delegate void LayeredCallback(IntPtr hWnd, IntPtr image);
 
+        internal delegate bool CopyDataCallback(IntPtr hWnd, IntPtr wParam, IntPtr copyData);
+
         [DllImport("user32.dll")]
         internal static extern void SetThumbRectCallback(ThumbRectCallback callback);
 
         [DllImport("user32.dll")]
         internal static extern void SetLayeredCallback(LayeredCallback callback);
+
+        /// <summary>
+        /// Listens for WM_COPYDATA sent to this process's windows from other processes; it returns
+        /// after StopListening.
+        /// </summary>
+        [DllImport("user32.dll")]
+        internal static extern void ListenForCopyData(CopyDataCallback callback);
+
+        [DllImport("user32.dll")]
+        internal static extern void StopListening();
     }
 
     /// <summary>
@@ -127,6 +140,10 @@ namespace Zenvitor.WinAPI
     {
         private static readonly Win32.ThumbRectCallback thumbRect = User32.GetThumbRect;
         private static readonly Win32.LayeredCallback layered = ShowLayered;
+        private static readonly Win32.CopyDataCallback copyData = DeliverCopyData;
+        private static readonly MethodInfo sendMessage = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")?
+            .GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic, null,
+                new[] { typeof(IntPtr), typeof(Control).Assembly.GetType("System.Windows.Forms.Msg"), typeof(IntPtr), typeof(IntPtr) }, null);
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
@@ -135,7 +152,29 @@ namespace Zenvitor.WinAPI
             {
                 Win32.SetThumbRectCallback(thumbRect);
                 Win32.SetLayeredCallback(layered);
+                new System.Threading.Thread(() => Win32.ListenForCopyData(copyData)) { IsBackground = true }.Start();
+                // Mono waits at exit, or when it unloads this domain, for the listening thread,
+                // which only returns once stopped.
+                EventHandler stop = (sender, e) => Win32.StopListening();
+                AppDomain.CurrentDomain.ProcessExit += stop;
+                AppDomain.CurrentDomain.DomainUnload += stop;
             }
+        }
+
+        /// <summary>
+        /// Sends WM_COPYDATA to the window through Mono's own message sending, on the window's
+        /// thread; false when the window is not one of this process's.
+        /// </summary>
+        private static bool DeliverCopyData(IntPtr hWnd, IntPtr wParam, IntPtr copyData)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+            {
+                return false;
+            }
+            object message = Enum.ToObject(sendMessage.GetParameters()[1].ParameterType, Win32.WM_COPYDATA);
+            control.Invoke(new Action(() => sendMessage.Invoke(null, new object[] { hWnd, message, wParam, copyData })));
+            return true;
         }
 
         /// <summary>

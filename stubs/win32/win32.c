@@ -1,13 +1,23 @@
 /* Stand-in for the Windows API (kernel32, user32, gdi32, dwmapi) under Mono on Linux, mapped by
- * <dllmap> in the app's config. The INI functions do the real work on the file; window calls that
- * Mono's own Windows Forms already handle are harmless no-ops; a TrackBar's thumb rectangle and a
- * layered window's bitmap are handed to managed callbacks that Zenvitor.WinAPI registers. */
+ * <dllmap> in the app's config. The INI functions do the real work on the file; a named mutex is
+ * a lock on a file that every process sees; window calls that Mono's own Windows Forms already
+ * handle are harmless no-ops; a TrackBar's thumb rectangle, a layered window's bitmap and
+ * WM_COPYDATA are handed to managed callbacks that Zenvitor.WinAPI registers, and WM_COPYDATA
+ * reaches a window of another process through that process's socket. */
 #include <ctype.h>
+#include <dirent.h>
 #include <dlfcn.h>
+#include <errno.h>
+#include <fcntl.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <sys/file.h>
+#include <sys/socket.h>
+#include <sys/stat.h>
+#include <sys/un.h>
+#include <unistd.h>
 
 typedef uint16_t WCHAR;
 typedef struct { int left, top, right, bottom; } RECT;
@@ -182,19 +192,130 @@ int WritePrivateProfileStringW(const WCHAR *app, const WCHAR *key, const WCHAR *
     return 1;
 }
 
+static const char *temp_dir(void)
+{
+    const char *dir = getenv("TMPDIR");
+    return dir && *dir ? dir : "/tmp";
+}
+
+/* ---- kernel32: a named mutex is a lock on a file named after it in the temp folder, which ends
+ * with the process that holds it. Mono reads errno as the last error. ---- */
+#define ERROR_ALREADY_EXISTS 183
+void *CreateMutexW(void *attributes, int initialOwner, const WCHAR *name)
+{
+    char *file = to_utf8(name), path[4096], *c;
+    int fd;
+    for (c = file; *c; c++) if (*c == '/') *c = '_';
+    snprintf(path, sizeof path, "%s/%s.mutex", temp_dir(), file);
+    free(file);
+    fd = open(path, O_RDWR | O_CREAT | O_CLOEXEC, 0666);
+    if (fd < 0) return NULL;
+    errno = flock(fd, LOCK_EX | LOCK_NB) == 0 ? 0 : ERROR_ALREADY_EXISTS;
+    return (void *)(intptr_t)(fd + 1);
+}
+
 /* ---- user32 ---- */
+typedef struct { intptr_t dwData; int cbData; void *lpData; } COPYDATASTRUCT;
 typedef void (*thumb_rect_callback)(void *hwnd, RECT *rect);
 typedef void (*layered_callback)(void *hwnd, void *image);
+typedef int (*copydata_callback)(void *hwnd, intptr_t wparam, COPYDATASTRUCT *data);
 static thumb_rect_callback thumb_rect;
 static layered_callback layered;
+static copydata_callback copydata;
 
 void SetThumbRectCallback(thumb_rect_callback callback) { thumb_rect = callback; }
 void SetLayeredCallback(layered_callback callback) { layered = callback; }
 
+/* Each process listens on a socket named after its process id in this folder. */
+static void socket_path(struct sockaddr_un *addr, const char *name)
+{
+    addr->sun_family = AF_UNIX;
+    snprintf(addr->sun_path, sizeof addr->sun_path, "%s/win32-copydata%s%s", temp_dir(), name ? "/" : "", name ? name : "");
+}
+
+static int read_all(int fd, void *buffer, size_t size)
+{
+    char *p = buffer;
+    ssize_t got;
+    while (size && (got = read(fd, p, size)) > 0) { p += got; size -= got; }
+    return size == 0;
+}
+
+static int server = -1;
+
+/* Listens, on the calling thread, on this process's socket until StopListening. A message is
+ * hwnd, wparam and dwData (8 bytes each), cbData (4 bytes) and the data; the answer is one byte,
+ * 1 when the window is this process's and has the message. */
+void ListenForCopyData(copydata_callback callback)
+{
+    struct sockaddr_un addr;
+    char pid[32];
+    server = socket(AF_UNIX, SOCK_STREAM | SOCK_CLOEXEC, 0);
+    copydata = callback;
+    socket_path(&addr, NULL);
+    mkdir(addr.sun_path, 0777);
+    snprintf(pid, sizeof pid, "%d", (int)getpid());
+    socket_path(&addr, pid);
+    unlink(addr.sun_path);
+    if (bind(server, (struct sockaddr *)&addr, sizeof addr) != 0 || listen(server, 8) != 0) return;
+    for (;;) {
+        int client = accept(server, NULL, NULL);
+        uint64_t head[3];
+        int32_t size;
+        char *data = NULL;
+        unsigned char delivered = 0;
+        if (client < 0 && errno == EINTR) continue;
+        if (client < 0) break;
+        if (read_all(client, head, sizeof head) && read_all(client, &size, sizeof size) && size >= 0
+            && (data = malloc(size + 1)) && read_all(client, data, size)) {
+            COPYDATASTRUCT cds = { (intptr_t)head[2], size, data };
+            delivered = copydata((void *)(intptr_t)head[0], (intptr_t)head[1], &cds) != 0;
+        }
+        free(data);
+        send(client, &delivered, 1, MSG_NOSIGNAL);
+        close(client);
+    }
+    unlink(addr.sun_path);
+}
+
+void StopListening(void) { shutdown(server, SHUT_RDWR); }
+
+/* Offers the message to every other process's socket until the one that holds the window takes
+ * it; a socket whose process is gone is removed. */
+static void send_copydata_elsewhere(void *hwnd, intptr_t wparam, COPYDATASTRUCT *cds)
+{
+    struct sockaddr_un addr;
+    struct dirent *entry;
+    char pid[32];
+    unsigned char delivered = 0;
+    uint64_t head[3] = { (uintptr_t)hwnd, (uintptr_t)wparam, (uintptr_t)cds->dwData };
+    DIR *dir;
+    socket_path(&addr, NULL);
+    if (!(dir = opendir(addr.sun_path))) return;
+    snprintf(pid, sizeof pid, "%d", (int)getpid());
+    while (!delivered && (entry = readdir(dir))) {
+        int fd;
+        if (entry->d_name[0] == '.' || strcmp(entry->d_name, pid) == 0) continue;
+        socket_path(&addr, entry->d_name);
+        fd = socket(AF_UNIX, SOCK_STREAM | SOCK_CLOEXEC, 0);
+        if (connect(fd, (struct sockaddr *)&addr, sizeof addr) != 0) {
+            if (errno == ECONNREFUSED) unlink(addr.sun_path);
+        } else if (send(fd, head, sizeof head, MSG_NOSIGNAL) < 0 || send(fd, &cds->cbData, 4, MSG_NOSIGNAL) < 0
+                   || send(fd, cds->lpData, cds->cbData, MSG_NOSIGNAL) < 0 || read(fd, &delivered, 1) != 1) {
+            delivered = 0;
+        }
+        close(fd);
+    }
+    closedir(dir);
+}
+
+#define WM_COPYDATA 0x4A
 #define TBM_GETTHUMBRECT 0x419
 intptr_t SendMessage(void *hwnd, int msg, intptr_t wparam, void *lparam)
 {
     if (msg == TBM_GETTHUMBRECT && lparam && thumb_rect) thumb_rect(hwnd, (RECT *)lparam);
+    /* A window of this process gets the message in place. */
+    if (msg == WM_COPYDATA && copydata && !copydata(hwnd, wparam, lparam)) send_copydata_elsewhere(hwnd, wparam, lparam);
     return 0;
 }
 

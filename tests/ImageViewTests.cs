@@ -70,6 +70,9 @@ namespace Tests
             DataGridViewRow row = Field<DataGridViewMain>(view, "dgvList").Rows[0];
             Assert.EndsWith("KB", (string)row.Cells[3].Value);
             Assert.Equal("100.0%", row.Cells[5].Value);
+            row.Cells[5].Value = "";
+            Call(view, "OnCompressProgressChanged", Files()[0]);
+            Assert.Equal("100.0%", row.Cells[5].Value);
         }
 
         [Fact]

@@ -97,6 +97,33 @@ namespace Tests
         }
 
         [Fact]
+        public void TheAdvancedDialogReopensOnTheSavedBitrateAndGivesTheEncoderANumber()
+        {
+            MakeVideo("custom.mp4", true);
+            var cell = Field<DataGridViewMain>(view, "dgvList").Rows[0].Cells[3];
+            VideoFile file = Files()[0];
+            OnForm("VideoAdvanceSetting", form =>
+            {
+                var resolution = Field<ComboBox>(form, "cBoxResolution");
+                resolution.SelectedIndex = resolution.Items.Count - 1;
+                Field<TextBox>(form, "txtWidth").Text = "320";
+                Field<ComboBox>(form, "cBoxBit").SelectedIndex = 1;
+                Call(form, "btnSure_Click", null, null);
+            }, () => Call(view, "OnVideoSizeCellClick", cell, null));
+            int reopened = -1;
+            OnForm("VideoAdvanceSetting", form =>
+            {
+                var bit = Field<ComboBox>(form, "cBoxBit");
+                reopened = reopened < 0 ? bit.SelectedIndex : reopened;
+                bit.SelectedIndex = bit.Items.Count - 1;
+                Call(form, "btnSure_Click", null, null);
+            }, () => Call(view, "OnVideoSizeCellClick", cell, null));
+
+            Assert.Equal(1, reopened);
+            Assert.StartsWith(" 320 240 " + file.VideoInfo.VideoConvertInfo.videoBps[0] + " ", file.CompressParameter);
+        }
+
+        [Fact]
         public void ASizeTypedIntoTheCellIsKeptAndItsEditorGoesWithTheRow()
         {
             Call(Field<ViewButton>(MainWindowTests.ShownWindow(), "btnVideoView"), "OnClick", EventArgs.Empty);

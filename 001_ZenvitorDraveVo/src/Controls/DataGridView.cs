@@ -74,6 +74,7 @@ namespace Zenvitor.DraveVo.Controls
             if (this.Value == null)
             {
                 control.FileCompressedSize = new FileCompressedSize(0, 0, 0);
+                control.thisFile = this.Tag as VideoFile;
             }
             else
             {
@@ -130,8 +131,10 @@ namespace Zenvitor.DraveVo.Controls
             // With borderWidth 2 at 96 DPI, the box starts 4 px in and is 44 px narrower and 16 px
             // shorter than the cell. "MB" goes 6 px to its right in a 40 px area.
             Rectangle valueRect = new Rectangle(showRect.Left + borderWidth * 2, showRect.Top, showRect.Width - 22 * borderWidth, showRect.Height - 8 * borderWidth);
-            Pen pen = new Pen(Color.LightGray, DpiHelper.GetScaledValue(1, ScaleXY.Y));
-            graphics.DrawRectangle(pen, valueRect);
+            using (Pen pen = new Pen(Color.LightGray, DpiHelper.GetScaledValue(1, ScaleXY.Y)))
+            {
+                graphics.DrawRectangle(pen, valueRect);
+            }
             graphics.DrawString(value?.CompressedSize.ToString("#0.00"), this.OwningRow.DataGridView.Font, System.Drawing.Brushes.Black, valueRect, StrFormat.VCenteredHLeft);
             graphics.DrawString("MB", this.OwningRow.DataGridView.Font, System.Drawing.Brushes.Black, new Rectangle(valueRect.Right + 3 * borderWidth, valueRect.Top, borderWidth * 20, valueRect.Height), StrFormat.VCenteredHLeft);
         }
@@ -180,7 +183,7 @@ namespace Zenvitor.DraveVo.Controls
         private int rowIndex;
         private NumericUpDown nudSize;
         private bool valueChanged;
-        VideoFile thisFile;
+        internal VideoFile thisFile;
         decimal max;
 
         /// <summary>

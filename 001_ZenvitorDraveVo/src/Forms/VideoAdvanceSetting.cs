@@ -123,10 +123,10 @@ namespace Zenvitor.DraveVo.Forms
 			this.lblSample.Text = LangEx.Get("Sample");
 			// Assigning the DataSource and SelectedIndex here fires
 			// cBoxResolution_SelectedIndexChanged, which rebuilds cBoxBit and selects index 0. The
-			// saved bit index must therefore be applied after this, or it is overwritten.
+			// saved bit index must therefore be applied after this, and after the custom width
+			// below, whose TextChanged does the same, or it is overwritten.
 			this.cBoxResolution.DataSource = this.selections;
 			this.cBoxResolution.SelectedIndex = this.thisfile.VideoInfo.VideoConvertInfo.vResolutionIndex;
-			this.cBoxBit.SelectedIndex = this.thisfile.VideoInfo.VideoConvertInfo.vBitIndex;
 			this.cBoxFrame.DataSource = this.thisfile.VideoInfo.VideoConvertInfo.videoFps;
 			this.cBoxFrame.SelectedIndex = this.thisfile.VideoInfo.VideoConvertInfo.vFpsIndex;
 			this.cBoxABit.DataSource = this.thisfile.VideoInfo.VideoConvertInfo.audioBps;
@@ -144,6 +144,7 @@ namespace Zenvitor.DraveVo.Forms
 			this.txtWidth.ForeColor = ColorTranslator.FromHtml("#999999");
 			this.txtHeight.Text = this.thisfile.VideoInfo.VideoConvertInfo.zdyHeight;
 			this.txtHeight.ForeColor = ColorTranslator.FromHtml("#999999");
+			this.cBoxBit.SelectedIndex = this.thisfile.VideoInfo.VideoConvertInfo.vBitIndex;
 			this.txtBit.Text = this.thisfile.VideoInfo.VideoConvertInfo.zdyBit;
 			this.txtBit.ForeColor = ColorTranslator.FromHtml("#999999");
 			this.imgBtn.ImageNormal = ResMgr.Table.CloseNormal;
@@ -512,7 +513,15 @@ namespace Zenvitor.DraveVo.Forms
 			}
 			if (this.cBoxBit.SelectedIndex == this.cBoxBit.Items.Count - 1)
 			{
-				compressParameter = compressParameter + " " + this.txtBit.Text;
+				int bit;
+				// Text that does not parse, such as the gray placeholder, falls back to the lowest
+				// bitrate and writes it back into the box.
+				if (!int.TryParse(this.txtBit.Text, out bit))
+				{
+					bit = (int)this.minBit;
+					this.txtBit.Text = bit.ToString();
+				}
+				compressParameter = compressParameter + " " + bit.ToString();
 			}
 			else
 			{
@@ -573,10 +582,12 @@ namespace Zenvitor.DraveVo.Forms
 
 		private void VideoAdvanceSetting_Paint(object sender, PaintEventArgs e)
 		{
-			Pen p = new Pen(Color.FromArgb(102, 102, 102));
-			// Width - 1 and Height - 1 are used because DrawRectangle includes the right and
-			// bottom edges.
-			e.Graphics.DrawRectangle(p, 0, 0, base.Width - 1, base.Height - 1);
+			using (Pen p = new Pen(Color.FromArgb(102, 102, 102)))
+			{
+				// Width - 1 and Height - 1 are used because DrawRectangle includes the right and
+				// bottom edges.
+				e.Graphics.DrawRectangle(p, 0, 0, base.Width - 1, base.Height - 1);
+			}
 		}
 
 		private void panelTitle_MouseDown(object sender, MouseEventArgs e)
@@ -597,8 +608,10 @@ namespace Zenvitor.DraveVo.Forms
 
 		private void panelAudio_Paint(object sender, PaintEventArgs e)
 		{
-			Pen p = new Pen(Color.FromArgb(102, 102, 102));
-			e.Graphics.DrawLine(p, 0, 0, this.panelAudio.Width, 0);
+			using (Pen p = new Pen(Color.FromArgb(102, 102, 102)))
+			{
+				e.Graphics.DrawLine(p, 0, 0, this.panelAudio.Width, 0);
+			}
 		}
 
 		private void VideoAdvanceSetting_Shown(object sender, EventArgs e)

@@ -14,6 +14,9 @@ namespace Zenvitor.DraveVo {
       {
         components.Dispose();
       }
+      if (disposing) {
+        LanguageHelper.LanguageChanged -= OnLanguageChanged;
+      }
       base.Dispose(disposing);
     }
 

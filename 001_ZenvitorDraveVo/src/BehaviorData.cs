@@ -94,9 +94,8 @@ namespace Zenvitor.DraveVo
 
         static long GetTimeStamp()
         {
-            // Uses local time against the epoch with no time zone conversion, so the seconds are
-            // offset by the local UTC offset.
-            return Convert.ToInt64((DateTime.Now -
+            // Seconds since the Unix epoch, in UTC.
+            return Convert.ToInt64((DateTime.UtcNow -
                 new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
         }
 

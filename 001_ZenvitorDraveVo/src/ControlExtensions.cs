@@ -43,10 +43,10 @@ namespace Zenvitor.DraveVo {
     /// </summary>
     /// <param name="ctrl"></param>
     public static Rectangle GetBoundsOnScreen(this Control ctrl) {
-      // A control with no parent uses its own client-area origin. A child uses its Location in the
-      // parent's client coordinates.
+      // A control with no parent is a top-level window, whose Bounds are in screen coordinates. A
+      // child uses its Location in the parent's client coordinates.
       if (ctrl.Parent == null) {
-        return new Rectangle(ctrl.PointToScreen(Point.Empty), ctrl.Size);
+        return ctrl.Bounds;
       } else {
         return new Rectangle(ctrl.Parent.PointToScreen(ctrl.Location), ctrl.Size);
       }

@@ -147,10 +147,12 @@ namespace Zenvitor.DraveVo
 
             y = y + size.Height + DpiHelper.GetScaledValue(40, ScaleXY.Y);
             int h = DpiHelper.GetScaledValue(23, ScaleXY.Y);
-            e.Graphics.DrawString(
-                LangEx.Get("ImageAddTip"), Fonts.Font18,
-                new SolidBrush(Color.FromArgb(40, 107, 255)),
-                new Rectangle(0, y, Width, h), StrFormat.BothCentered);
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(40, 107, 255)))
+            {
+                e.Graphics.DrawString(
+                    LangEx.Get("ImageAddTip"), Fonts.Font18, brush,
+                    new Rectangle(0, y, Width, h), StrFormat.BothCentered);
+            }
         }
 
         public override void StartConvert()
@@ -281,15 +283,17 @@ namespace Zenvitor.DraveVo
         private void btnAddFolder_Click(object sender, EventArgs e)
         {
             string folderName = null;
-            FolderBrowserDialog folder = new FolderBrowserDialog
+            using (FolderBrowserDialog folder = new FolderBrowserDialog
             {
                 Description = LangEx.Get("SelectFolder"),
                 ShowNewFolderButton = false,
                 RootFolder = Environment.SpecialFolder.Desktop
-            };
-            if (folder.ShowDialog() == DialogResult.OK)
+            })
             {
-                folderName = folder.SelectedPath;
+                if (folder.ShowDialog() == DialogResult.OK)
+                {
+                    folderName = folder.SelectedPath;
+                }
             }
             if (!string.IsNullOrEmpty(folderName))
             {
@@ -307,8 +311,9 @@ namespace Zenvitor.DraveVo
                             {
                                 AddImageFile(file);
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                log.ErrorFormat("Error in adding image file: {0}, {1}.", file, ex.Message);
                             }
                         }
                     }
@@ -415,6 +420,8 @@ namespace Zenvitor.DraveVo
 
         private void dgvList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            // An emptied list hides the grid again, as AddImageFile does.
+            dgvList.Visible = dgvList.RowCount > 0;
             ConvertValid = !IsConverting && dgvList.RowCount > 0;
         }
 
@@ -461,7 +468,10 @@ namespace Zenvitor.DraveVo
                     {
                         AddImageFile(file);
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        log.ErrorFormat("Error in adding image file: {0}, {1}.", file, ex.Message);
+                    }
                 }
             }
         }

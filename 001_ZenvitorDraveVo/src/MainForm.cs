@@ -214,19 +214,21 @@ namespace Zenvitor.DraveVo
         /// </summary>
         private void btnSelectFolder_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog dlg = new FolderBrowserDialog();
-            dlg.Description = LangEx.Get("SelectFolder");
-            dlg.ShowNewFolderButton = true;
-            dlg.RootFolder = Environment.SpecialFolder.Desktop;
-            if (Directory.Exists(AppConfig.OutputDir))
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
             {
-                dlg.SelectedPath = AppConfig.OutputDir;
-            }
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                if (!string.IsNullOrEmpty(dlg.SelectedPath))
+                dlg.Description = LangEx.Get("SelectFolder");
+                dlg.ShowNewFolderButton = true;
+                dlg.RootFolder = Environment.SpecialFolder.Desktop;
+                if (Directory.Exists(AppConfig.OutputDir))
                 {
-                    AppConfig.OutputDir = txtOutputFolder.Text = dlg.SelectedPath;
+                    dlg.SelectedPath = AppConfig.OutputDir;
+                }
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    if (!string.IsNullOrEmpty(dlg.SelectedPath))
+                    {
+                        AppConfig.OutputDir = txtOutputFolder.Text = dlg.SelectedPath;
+                    }
                 }
             }
         }
@@ -279,7 +281,11 @@ namespace Zenvitor.DraveVo
                 string dir = Path.Combine(AppConfig.UserAppDataPath, @"log\");
                 foreach (var file in Directory.EnumerateFiles(dir, "*"))
                 {
-                    Feedback.AddLogFile(file, false);
+                    // Dump files are added once, by the loop below.
+                    if (!file.EndsWith(".dmp", StringComparison.OrdinalIgnoreCase))
+                    {
+                        Feedback.AddLogFile(file, false);
+                    }
                 }
                 DirectoryInfo info = new DirectoryInfo(dir);
                 foreach (var file in info.GetFiles("*.dmp"))

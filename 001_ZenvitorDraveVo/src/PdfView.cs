@@ -158,9 +158,11 @@ namespace Zenvitor.DraveVo
 
             y = y + imageSize.Height + DpiHelper.GetScaledValue(40, ScaleXY.Y);
             int textHeight = DpiHelper.GetScaledValue(25, ScaleXY.Y);
-            e.Graphics.DrawString(LangEx.Get("PdfAddTip"), Fonts.Font18,
-                new System.Drawing.SolidBrush(Color.FromArgb(40, 107, 255)),
-                new Rectangle(0, y, this.Width, textHeight), StrFormat.BothCentered);
+            using (var brush = new SolidBrush(Color.FromArgb(40, 107, 255)))
+            {
+                e.Graphics.DrawString(LangEx.Get("PdfAddTip"), Fonts.Font18, brush,
+                    new Rectangle(0, y, this.Width, textHeight), StrFormat.BothCentered);
+            }
         }
 
         protected override void AddDropFile(string file)
@@ -184,15 +186,17 @@ namespace Zenvitor.DraveVo
         private void btnAddFolder_Click(object sender, EventArgs e)
         {
             string folder = null;
-            FolderBrowserDialog fbd = new FolderBrowserDialog
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog
             {
                 Description = LangEx.Get("SelectFolder"),
                 ShowNewFolderButton = false,
                 RootFolder = Environment.SpecialFolder.Desktop
-            };
-            if (fbd.ShowDialog() == DialogResult.OK)
+            })
             {
-                folder = fbd.SelectedPath;
+                if (fbd.ShowDialog() == DialogResult.OK)
+                {
+                    folder = fbd.SelectedPath;
+                }
             }
 
             if (!string.IsNullOrEmpty(folder))
@@ -286,6 +290,8 @@ namespace Zenvitor.DraveVo
 
         private void dgvList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            // An emptied list hides the grid again, as AddpdfFile does.
+            dgvList.Visible = dgvList.RowCount > 0;
             this.ConvertValid = !this.IsConverting && dgvList.RowCount > 0;
         }
 

@@ -175,6 +175,7 @@ namespace Zenvitor.DraveVo
                 }
             }
 
+            mvsiOriginal.Click -= OnVideoSizeMenuItemClick;
             mvsiOriginal.Click += OnVideoSizeMenuItemClick;
         }
 
@@ -204,9 +205,12 @@ namespace Zenvitor.DraveVo
             int textY = imgY + imgSize.Height
                 + DpiHelper.GetScaledValue(40, ScaleXY.Y);
             int lineHeight = DpiHelper.GetScaledValue(21, ScaleXY.Y);
-            e.Graphics.DrawString(LangEx.Get("VideoAddTip"), Fonts.Font18, new SolidBrush(Color.FromArgb(40, 107, 255)),
-                new Rectangle(0, textY, Width, lineHeight),
-                StrFormat.BothCentered);
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(40, 107, 255)))
+            {
+                e.Graphics.DrawString(LangEx.Get("VideoAddTip"), Fonts.Font18, brush,
+                    new Rectangle(0, textY, Width, lineHeight),
+                    StrFormat.BothCentered);
+            }
         }
 
         /// <summary>
@@ -258,15 +262,17 @@ namespace Zenvitor.DraveVo
         {
             // Select directory to add.
             string directory = null;
-            FolderBrowserDialog dialog = new FolderBrowserDialog()
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog()
             {
                 Description = LangEx.Get("SelectFolder"),
                 ShowNewFolderButton = false,
                 RootFolder = Environment.SpecialFolder.Desktop
-            };
-            if (dialog.ShowDialog() == DialogResult.OK)
+            })
             {
-                directory = dialog.SelectedPath;
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    directory = dialog.SelectedPath;
+                }
             }
 
             if (!String.IsNullOrEmpty(directory))
@@ -428,6 +434,8 @@ namespace Zenvitor.DraveVo
         bool tipShowed = false;
         private void dgvList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            // An emptied list hides the grid again, as AddVideoFile does.
+            dgvList.Visible = dgvList.RowCount > 0;
             this.ConvertValid = !IsConverting && dgvList.RowCount > 0;
         }
 

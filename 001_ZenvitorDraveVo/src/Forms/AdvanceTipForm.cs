@@ -61,7 +61,10 @@ namespace Zenvitor.DraveVo.Forms
                     rect.Width, rect.Height));
             }
 
-            return form.ShowDialog() == DialogResult.OK;
+            using (form)
+            {
+                return form.ShowDialog() == DialogResult.OK;
+            }
         }
 
         private List<Rectangle> comboxRectangles = new List<Rectangle>();
@@ -187,6 +190,13 @@ namespace Zenvitor.DraveVo.Forms
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                backBrush.Dispose();
+                textFormat.Dispose();
+                borderPen.Dispose();
+                buttonBackBrush.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -108,6 +108,7 @@ namespace Zenvitor.DraveVo.Forms
                 {
                     if (backImage.Size != size)
                     {
+                        backImage.Dispose();
                         backImage = null;
                     }
                 }

@@ -41,7 +41,10 @@ namespace Zenvitor.DraveVo.Forms
             };
 
             // Modal: this blocks until OnMouseClick sets DialogResult.
-            return form.ShowDialog() == DialogResult.OK;
+            using (form)
+            {
+                return form.ShowDialog() == DialogResult.OK;
+            }
         }
 
         private ImageTipForm()
@@ -232,6 +235,13 @@ namespace Zenvitor.DraveVo.Forms
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                backBrush.Dispose();
+                textFormat.Dispose();
+                borderPen.Dispose();
+                buttonBackBrush.Dispose();
             }
             base.Dispose(disposing);
         }

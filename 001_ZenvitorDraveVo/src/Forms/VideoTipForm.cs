@@ -40,7 +40,10 @@ namespace Zenvitor.DraveVo.Forms
                     tip3Bounds = new Rectangle(tip3Bounds.Left - ownerBounds.Left, tip3Bounds.Top - ownerBounds.Top, tip3Bounds.Width, tip3Bounds.Height)
                 };
                 // True only when the last click of step 2 lands on the "don't show again" button.
-                return vtf.ShowDialog() == DialogResult.OK;
+                using (vtf)
+                {
+                    return vtf.ShowDialog() == DialogResult.OK;
+                }
             }
             return false;
         }
@@ -264,6 +267,13 @@ namespace Zenvitor.DraveVo.Forms
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                backBrush.Dispose();
+                textFormat.Dispose();
+                borderPen.Dispose();
+                buttonBackBrush.Dispose();
             }
             base.Dispose(disposing);
         }

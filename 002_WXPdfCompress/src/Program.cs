@@ -171,6 +171,10 @@ namespace WXPdfCompress
                                     // Pages are numbered from 1 in Aspose, so the loop runs 1 to
                                     // nPages inclusive.
                                     jpgDevice.Process(srcpdfDocument.Pages[pageIndex], memoryStreamPdf);
+                                    // The previous page's image and bitmap are released before
+                                    // they are replaced; the last ones after the loop.
+                                    imgJpeg?.Dispose();
+                                    bitmap?.Dispose();
                                     imgJpeg = System.Drawing.Image.FromStream(memoryStreamPdf);
 
                                     memoryStream = new MemoryStream();

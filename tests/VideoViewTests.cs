@@ -65,11 +65,13 @@ namespace Tests
         {
             MakeVideo("tone.mkv", true);
             MakeVideo("silent.avi", false);
+            // Written with a Windows separator, as the default output folder is.
+            AppConfig.OutputDir = dir + "\\out";
 
             Convert();
 
-            var tone = Probe(Path.Combine(AppConfig.OutputDir, "tone.mp4"))["streams"].Select(s => (string)s["codec_type"]);
-            var silent = Probe(Path.Combine(AppConfig.OutputDir, "silent.mp4"))["streams"].Select(s => (string)s["codec_type"]);
+            var tone = Probe(Path.Combine(dir, "out", "tone.mp4"))["streams"].Select(s => (string)s["codec_type"]);
+            var silent = Probe(Path.Combine(dir, "out", "silent.mp4"))["streams"].Select(s => (string)s["codec_type"]);
             Assert.Equal(new[] { "video", "audio" }, tone);
             Assert.Equal(new[] { "video" }, silent);
             Assert.Equal("100.0%", Field<DataGridViewMain>(view, "dgvList").Rows[0].Cells[4].Value);

@@ -173,36 +173,36 @@ namespace Zenvitor.DraveVo
                 // file count on every recorded run.
                 if (!clicked)
                 {
-                    BehaviorData.AddCount("click_compressPicture_user", 1);
+                    BehaviorData.AddCount(BehaviorData.click_compressPicture_user, 1);
                     clicked = true;
                 }
-                BehaviorData.AddCount("click_compressPicture_sum", files.Length);
+                BehaviorData.AddCount(BehaviorData.click_compressPicture_sum, files.Length);
 
                 //添加详细点击数据
                 foreach (var behavior in fileSizeBehaviors)
                 {
                     if (behavior.Count > 0)
                     {
-                        BehaviorData.AddCount($"click_compressPicture_size_{behavior.Introduce}", behavior.Count);
+                        BehaviorData.AddCount(BehaviorData.click_compressPicture_size + behavior.Introduce, behavior.Count);
                     }
                 }
                 foreach (var behavior in resolutioneBehaviors)
                 {
                     if (behavior.Count > 0)
                     {
-                        BehaviorData.AddCount($"click_compressPicture_resolution_{behavior.Introduce}", behavior.Count);
+                        BehaviorData.AddCount(BehaviorData.click_compressPicture_resolution + behavior.Introduce, behavior.Count);
                     }
                 }
                 foreach (var behavior in extensionBehaviors)
                 {
                     if (behavior.Count > 0)
                     {
-                        BehaviorData.AddCount($"click_compressPicture_format_{behavior.Introduce}", behavior.Count);
+                        BehaviorData.AddCount(BehaviorData.click_compressPicture_format + behavior.Introduce, behavior.Count);
                     }
                 }
                 if (Account.IsActived)
                 {
-                    BehaviorData.AddUse("click_vip_compressPicture_sum", BehaviorData.GetSectionString(files.Length));
+                    BehaviorData.AddUse(BehaviorData.click_vip_compressPicture_sum, BehaviorData.GetSectionString(files.Length));
                 }
                 lastFilesLength = files.Length;
             }

@@ -83,7 +83,7 @@ namespace Zenvitor.DraveVo
             // Counted once per view instance, however many batches are started.
             if (!clicked)
             {
-                BehaviorData.AddCount("click_compressPdf_user", 1);
+                BehaviorData.AddCount(BehaviorData.click_compressPdf_user, 1);
                 clicked = true;
             }
 
@@ -91,19 +91,19 @@ namespace Zenvitor.DraveVo
             // batch, so restarting the same list is not counted twice.
             if (files.Length != lastFilesLength)
             {
-                BehaviorData.AddCount("click_compressPdf_sum", files.Length);
+                BehaviorData.AddCount(BehaviorData.click_compressPdf_sum, files.Length);
 
                 //根据文件size进行统计加1，方便后续根据count进行统计计数
                 foreach (var item in fileSizeBehaviors)
                 {
                     if (item.Count > 0)
                     {
-                        BehaviorData.AddCount("click_compressPdf_size_" + item.Introduce, item.Count);
+                        BehaviorData.AddCount(BehaviorData.click_compressPdf_size + item.Introduce, item.Count);
                     }
                 }
 
                 if (Account.IsActived)
-                    BehaviorData.AddUse("click_vip_compressPdf_sum", BehaviorData.GetSectionString(files.Length));
+                    BehaviorData.AddUse(BehaviorData.click_vip_compressPdf_sum, BehaviorData.GetSectionString(files.Length));
 
                 lastFilesLength = files.Length;
             }

@@ -805,35 +805,35 @@ namespace Zenvitor.DraveVo
                 //第一次点击时，保存用户一个行为
                 if (!clicked)
                 {
-                    BehaviorData.AddCount("click_compressVideo_user", 1);
+                    BehaviorData.AddCount(BehaviorData.click_compressVideo_user, 1);
                     clicked = true;
                 }
-                BehaviorData.AddCount("click_compressVideo_sum", videoFiles.Count);
+                BehaviorData.AddCount(BehaviorData.click_compressVideo_sum, videoFiles.Count);
                 foreach (var item in fileSizeBehaviors)
                 {
                     if (item.Count > 0)
                     {
-                        BehaviorData.AddCount("click_compressVideo_size_" + item.Introduce, item.Count);
+                        BehaviorData.AddCount(BehaviorData.click_compressVideo_size + item.Introduce, item.Count);
                     }
                 }
                 foreach (var item in resolutioneBehaviors)
                 {
                     if (item.Count > 0)
                     {
-                        BehaviorData.AddCount("click_compressVideo_resolution_" + item.Introduce, item.Count);
+                        BehaviorData.AddCount(BehaviorData.click_compressVideo_resolution + item.Introduce, item.Count);
                     }
                 }
                 foreach (var item in extensionBehaviors)
                 {
                     if (item.Count > 0)
                     {
-                        BehaviorData.AddCount("click_compressVideo_format_" + item.Introduce, item.Count);
+                        BehaviorData.AddCount(BehaviorData.click_compressVideo_format + item.Introduce, item.Count);
                     }
                 }
                 if (Account.IsActived)//vip以一次点击上传转码文件数量（分档）
                 {
                     // Activated accounts also report the file count as a bucketed section string.
-                    BehaviorData.AddUse("click_vip_compressVideo_sum", BehaviorData.GetSectionString(videoFiles.Count));
+                    BehaviorData.AddUse(BehaviorData.click_vip_compressVideo_sum, BehaviorData.GetSectionString(videoFiles.Count));
                 }
                 lastDataCount = videoFiles.Count;
             }

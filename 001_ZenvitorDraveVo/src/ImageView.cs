@@ -36,7 +36,7 @@ namespace Zenvitor.DraveVo
         /// <summary>
         /// 压缩强度（1-9   9最低）
         /// </summary>
-        private int compressStranger = 5;
+        private int compressStrength = 5;
 
         ToolTip toolTip = new ToolTip();
 
@@ -548,13 +548,13 @@ namespace Zenvitor.DraveVo
                         file.CompressProgressChanged += OnCompressProgressChanged;
                         // This guards against values outside the trackbar's 1–9 range. Such a
                         // value is logged and reset to the default 5 before use.
-                        if (compressStranger > 9 || compressStranger < 1)
+                        if (compressStrength > 9 || compressStrength < 1)
                         {
                             //为了保证修改不报错切
-                            log.Error($"Warn value compressStranger! {compressStranger}");
-                            compressStranger = 5;
+                            log.Error($"Warn value compressStrength! {compressStrength}");
+                            compressStrength = 5;
                         }
-                        file.Compress(compressStranger, file.OutputFilePath, file.parameter);
+                        file.Compress(compressStrength, file.OutputFilePath, file.parameter);
                         // The row is refreshed after a successful compress. A failure is only
                         // logged.
                         OnSettingFinished(file.FilePath, file.OutputFilePath);
@@ -623,7 +623,7 @@ namespace Zenvitor.DraveVo
             // The 1–9 trackbar value is shown in tenths: 5 reads "50%" and 9 reads "90%".
             lblStrength.Text = (tbStrength.Value * 10).ToString() + "%";
             UpdateStrengthType(tbStrength.Value);
-            compressStranger = tbStrength.Value;
+            compressStrength = tbStrength.Value;
         }
 
         /// <summary>

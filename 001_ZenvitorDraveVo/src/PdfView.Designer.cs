@@ -80,7 +80,7 @@ namespace Zenvitor.DraveVo
             this.rbtnOptonSize.TabIndex = 7;
             this.rbtnOptonSize.Text = "Size first";
             this.rbtnOptonSize.UseVisualStyleBackColor = true;
-            this.rbtnOptonSize.Click += new System.EventHandler(this.rtbOptonType_CheckedChanged);
+            this.rbtnOptonSize.Click += new System.EventHandler(this.rbtnOptonType_Click);
             // 
             // rbtnOptonNormal
             // 
@@ -93,7 +93,7 @@ namespace Zenvitor.DraveVo
             this.rbtnOptonNormal.TabStop = true;
             this.rbtnOptonNormal.Text = "Normal compression";
             this.rbtnOptonNormal.UseVisualStyleBackColor = true;
-            this.rbtnOptonNormal.Click += new System.EventHandler(this.rtbOptonType_CheckedChanged);
+            this.rbtnOptonNormal.Click += new System.EventHandler(this.rbtnOptonType_Click);
             // 
             // rbtnOptonClarity
             // 
@@ -104,7 +104,7 @@ namespace Zenvitor.DraveVo
             this.rbtnOptonClarity.TabIndex = 9;
             this.rbtnOptonClarity.Text = "Clarity first";
             this.rbtnOptonClarity.UseVisualStyleBackColor = true;
-            this.rbtnOptonClarity.Click += new System.EventHandler(this.rtbOptonType_CheckedChanged);
+            this.rbtnOptonClarity.Click += new System.EventHandler(this.rbtnOptonType_Click);
             // 
             // btnAddFolder
             // 

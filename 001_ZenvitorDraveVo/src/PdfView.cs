@@ -237,7 +237,7 @@ namespace Zenvitor.DraveVo
         /// Wired to Click on all three radio buttons, so it reads the checked state after the
         /// click.
         /// </summary>
-        private void rtbOptonType_CheckedChanged(object sender, EventArgs e)
+        private void rbtnOptonType_Click(object sender, EventArgs e)
         {
             if (rbtnOptonSize.Checked)
             {

@@ -25,7 +25,7 @@ namespace Zenvitor.DraveVo
         /// </summary>
         readonly int sizeColumnIndex = 3;
         readonly int compressedSizeColumnIndex = 2;
-        readonly int deleteRow = 5;
+        readonly int deleteColumnIndex = 5;
         readonly int rowHeight = DpiHelper.GetScaledValue(32, ScaleXY.Y);
         ToolTip toolTip = new ToolTip();
 
@@ -38,7 +38,7 @@ namespace Zenvitor.DraveVo
         /// <summary>
         /// Current strength 1..9, kept in step with tbStrength; 5 matches the trackbar default.
         /// </summary>
-        private int compressStranger = 5;
+        private int compressStrength = 5;
 
         bool clicked = false;
         DataGridViewRow sizeChoosingRow;
@@ -340,10 +340,10 @@ namespace Zenvitor.DraveVo
                         {
                             // Strength must stay within 1..9, the trackbar's range. Anything else
                             // is logged and reset to the default of 5.
-                            if(compressStranger>9 || compressStranger<1)
+                            if(compressStrength>9 || compressStrength<1)
                             {
-                                log.Error(string.Format("Warn value compressStranger! {0}", compressStranger));
-                                compressStranger = 5;
+                                log.Error(string.Format("Warn value compressStrength! {0}", compressStrength));
+                                compressStrength = 5;
                             }
                             double rate = (double)vf.CompressSize.Width / (double)vf.VideoSize.Width;
                             double min = vf.VideoInfo.VideoConvertInfo.minSize * rate * rate;
@@ -353,7 +353,7 @@ namespace Zenvitor.DraveVo
                             // shrinks with width. Example: min 10 MB, max 100 MB, rate 1, strength
                             // 5 gives 90 * 4 / 9 + 10 = 50 MB. Strength 1 gives 90 MB, so max
                             // itself is never reached. Rate 0.5 quarters all three.
-                            double compress = ((max - min) * (9 - compressStranger)) / 9 + min;
+                            double compress = ((max - min) * (9 - compressStrength)) / 9 + min;
                             compressSizeCell.Value = new FileCompressedSize(max, min, compress);
                         }
                         compressSizeCell.Invalidate();
@@ -389,7 +389,7 @@ namespace Zenvitor.DraveVo
                     vsCell.DropdownButtonClick += OnVideoSizeCellClick;
                 }
 
-                var delCell = row.Cells[deleteRow] as DataGridViewSmallImageCell;
+                var delCell = row.Cells[deleteColumnIndex] as DataGridViewSmallImageCell;
                 if (delCell != null)
                 {
                     delCell.SetButtonImages(ResMgr.Table.RemoveListFileNormal, ResMgr.Table.RemoveListFileHover);
@@ -457,19 +457,19 @@ namespace Zenvitor.DraveVo
             // Slider 1..9 is shown as 10%..90%; the default 5 matches the designer's "50%".
             lblStrength.Text = (tbStrength.Value * 10).ToString() + "%";
             UpdateStrengthType(tbStrength.Value);
-            compressStranger = tbStrength.Value;
+            compressStrength = tbStrength.Value;
             foreach (DataGridViewRow row in videoFiles.Values)
             {
                 VideoFile vf = row.Tag as VideoFile;
-                if (compressStranger > 9 || compressStranger < 1)
+                if (compressStrength > 9 || compressStrength < 1)
                 {
-                    log.Error(string.Format("Warn value compressStranger! {0}", compressStranger));
-                    compressStranger = 5;
+                    log.Error(string.Format("Warn value compressStrength! {0}", compressStrength));
+                    compressStrength = 5;
                 }
                 double rate = (double)vf.CompressSize.Width / (double)vf.VideoSize.Width;
                 double min = vf.VideoInfo.VideoConvertInfo.minSize * rate * rate;
                 double max = vf.VideoInfo.VideoConvertInfo.maxSize * rate * rate;
-                double compress = ((max - min) * (9 - compressStranger)) / 9 + min;
+                double compress = ((max - min) * (9 - compressStrength)) / 9 + min;
                 // Rebuilt here from the slider as " width height " plus VideoInfo.Get's result.
                 // InterConvert passes CompressParameter unchanged to Compress, so this string is
                 // what carries the strength to the compressor.
@@ -514,7 +514,7 @@ namespace Zenvitor.DraveVo
                 //设置状态后，重新设置压缩区间
                 double min = file.VideoInfo.VideoConvertInfo.minSize * file.Rate * file.Rate;
                 double max = file.VideoInfo.VideoConvertInfo.maxSize * file.Rate * file.Rate;
-                double compress = ((max - min) * (9 - compressStranger)) / 9 + min;
+                double compress = ((max - min) * (9 - compressStrength)) / 9 + min;
 
                 dgvList.Rows[cell.RowIndex].Cells[compressedSizeColumnIndex].Value = new FileCompressedSize(max, min, compress);
 

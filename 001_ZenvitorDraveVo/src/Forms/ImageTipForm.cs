@@ -135,20 +135,20 @@ namespace Zenvitor.DraveVo.Forms
             graphics.DrawImage(ResMgr.Table.ImageTipArrow, ArrowTipX, arrowTipY, arrowTipSize.Width, arrowTipSize.Height);
 
             //不再提示和知道了
-            string button3Text = LangEx.Get("DontShowAgain");
+            string notAsk = LangEx.Get("DontShowAgain");
             // A 1000 px layout width keeps a label on one line. Padding adds 16 px on each side
             // and 4 px above and below.
-            var button3TextSize = graphics.MeasureString(button3Text, Fonts.Font12, 1000, this.textFormat).ToSize();
-            button3TextSize.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
-            button3TextSize.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
+            var notAskSize = graphics.MeasureString(notAsk, Fonts.Font12, 1000, this.textFormat).ToSize();
+            notAskSize.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
+            notAskSize.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
 
-            string button4Text = LangEx.Get("GotIt");
-            var button4TextSize = graphics.MeasureString(button4Text, Fonts.Font12, 1000, this.textFormat).ToSize();
-            button4TextSize.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
-            button4TextSize.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
+            string gotIt = LangEx.Get("GotIt");
+            var gotItSize = graphics.MeasureString(gotIt, Fonts.Font12, 1000, this.textFormat).ToSize();
+            gotItSize.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
+            gotItSize.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
 
             // Both buttons take the larger of the two sizes so they line up.
-            var buttonSize = new Size(Math.Max(button3TextSize.Width, button4TextSize.Width), Math.Max(button3TextSize.Height, button4TextSize.Height));
+            var buttonSize = new Size(Math.Max(notAskSize.Width, gotItSize.Width), Math.Max(notAskSize.Height, gotItSize.Height));
 
             var tipMessage = LangEx.Get("TipForm2");
             var tipMessageTextMaxWidth = DpiHelper.GetScaledValue(220, ScaleXY.X);
@@ -179,11 +179,11 @@ namespace Zenvitor.DraveVo.Forms
             graphics.FillRectangle(this.buttonBackBrush, this.button4Rect);
             // button4Rect shows the "DontShowAgain" label and button3Rect shows "GotIt".
             // OnMouseClick relies on this pairing for the OK result.
-            graphics.DrawString(button3Text, Fonts.Font12, Brushes.White, this.button4Rect, StrFormat.BothCentered);
+            graphics.DrawString(notAsk, Fonts.Font12, Brushes.White, this.button4Rect, StrFormat.BothCentered);
 
             this.button3Rect = new Rectangle(this.button4Rect.Right + DpiHelper.GetScaledValue(24, ScaleXY.X), button4Y, buttonSize.Width, buttonSize.Height);
             graphics.FillRectangle(this.buttonBackBrush, this.button3Rect);
-            graphics.DrawString(button4Text, Fonts.Font12, Brushes.White, this.button3Rect, StrFormat.BothCentered);
+            graphics.DrawString(gotIt, Fonts.Font12, Brushes.White, this.button3Rect, StrFormat.BothCentered);
         }
 
         private void DrawStep0(Graphics graphics)

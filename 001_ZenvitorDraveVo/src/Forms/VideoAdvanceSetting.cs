@@ -17,7 +17,7 @@ namespace Zenvitor.DraveVo.Forms
 
 		private Point mousePoint;
 
-		private double thisPercentage;
+		private double aspectRatio;
 
 		private VideoFile thisfile;
 
@@ -100,7 +100,7 @@ namespace Zenvitor.DraveVo.Forms
 		public VideoAdvanceSetting(VideoFile file)
 		{
 			this.thisfile = file;
-			this.thisPercentage = (double)this.thisfile.VideoSize.Width / (double)this.thisfile.VideoSize.Height;
+			this.aspectRatio = (double)this.thisfile.VideoSize.Width / (double)this.thisfile.VideoSize.Height;
 			this.m_aeroEnabled = false;
 			this.InitializeComponent();
 			// Needs InitializeComponent to have run first, because cBoxBit is filled inside.
@@ -140,12 +140,12 @@ namespace Zenvitor.DraveVo.Forms
 			this.lblABit.Text = LangEx.Get("Bit");
 			this.btnCancel.Text = LangEx.Get("Cancel");
 			this.btnSure.Text = LangEx.Get("Sure");
-			this.txtWidth.Text = this.thisfile.VideoInfo.VideoConvertInfo.zdyWidth;
+			this.txtWidth.Text = this.thisfile.VideoInfo.VideoConvertInfo.customWidth;
 			this.txtWidth.ForeColor = ColorTranslator.FromHtml("#999999");
-			this.txtHeight.Text = this.thisfile.VideoInfo.VideoConvertInfo.zdyHeight;
+			this.txtHeight.Text = this.thisfile.VideoInfo.VideoConvertInfo.customHeight;
 			this.txtHeight.ForeColor = ColorTranslator.FromHtml("#999999");
 			this.cBoxBit.SelectedIndex = this.thisfile.VideoInfo.VideoConvertInfo.vBitIndex;
-			this.txtBit.Text = this.thisfile.VideoInfo.VideoConvertInfo.zdyBit;
+			this.txtBit.Text = this.thisfile.VideoInfo.VideoConvertInfo.customBit;
 			this.txtBit.ForeColor = ColorTranslator.FromHtml("#999999");
 			this.imgBtn.ImageNormal = ResMgr.Table.CloseNormal;
 			this.imgBtn.ImageHover = ResMgr.Table.CloseHover;
@@ -536,9 +536,9 @@ namespace Zenvitor.DraveVo.Forms
 			this.thisfile.VideoInfo.VideoConvertInfo.aSampleIndex = this.cBoxSample.SelectedIndex;
 			// Saved as displayed, so placeholder text can be stored and is restored in gray on
 			// reopen.
-			this.thisfile.VideoInfo.VideoConvertInfo.zdyHeight = this.txtHeight.Text;
-			this.thisfile.VideoInfo.VideoConvertInfo.zdyWidth = this.txtWidth.Text;
-			this.thisfile.VideoInfo.VideoConvertInfo.zdyBit = this.txtBit.Text;
+			this.thisfile.VideoInfo.VideoConvertInfo.customHeight = this.txtHeight.Text;
+			this.thisfile.VideoInfo.VideoConvertInfo.customWidth = this.txtWidth.Text;
+			this.thisfile.VideoInfo.VideoConvertInfo.customBit = this.txtBit.Text;
 			base.Close();
 		}
 
@@ -554,7 +554,7 @@ namespace Zenvitor.DraveVo.Forms
 				// Height is derived from the width and the source aspect ratio, which is why
 				// txtHeight is disabled. For 1920x1080 (ratio about 1.778), a width of 1280 gives
 				// 720.
-				this.txtHeight.Text = Convert.ToInt32((double)width / this.thisPercentage).ToString();
+				this.txtHeight.Text = Convert.ToInt32((double)width / this.aspectRatio).ToString();
 				double rate = (double)width / (double)this.thisfile.VideoSize.Width;
 				this.thisfile.Rate = rate;
 				this.cBoxBit.Items.Clear();

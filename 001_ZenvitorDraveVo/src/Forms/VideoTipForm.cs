@@ -158,21 +158,21 @@ namespace Zenvitor.DraveVo.Forms
             int arrowY = tip1Bounds.Top - arrowSize.Height;
             //绘制箭头
             graphics.DrawImage(ResMgr.Table.ImageTipArrow3, arrowX, arrowY, arrowSize.Width, arrowSize.Height);
-            string str2 = LangEx.Get("GotIt");
-            Size btn1Size = graphics.MeasureString(str2, Fonts.Font12, 1000, textFormat).ToSize();
+            string gotIt = LangEx.Get("GotIt");
+            Size buttonSize = graphics.MeasureString(gotIt, Fonts.Font12, 1000, textFormat).ToSize();
             // Buttons get 16 px padding left and right and 4 px top and bottom. At 96 DPI a 40×20
             // caption gives a 72×28 button.
-            btn1Size.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
-            btn1Size.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
+            buttonSize.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
+            buttonSize.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
             string text1 = LangEx.Get("TipForm1");
             // Text wraps at two buttons plus one 24 px gap. The box is two buttons plus three
             // gaps. With 72 px buttons that is 168 and 216.
-            int textW1 = btn1Size.Width * 2 + DpiHelper.GetScaledValue(24, ScaleXY.X);
+            int textW1 = buttonSize.Width * 2 + DpiHelper.GetScaledValue(24, ScaleXY.X);
             Size textSize1 = graphics.MeasureString(text1, Fonts.Font16, textW1, textFormat).ToSize();
-            int rectW1 = btn1Size.Width * 2 + DpiHelper.GetScaledValue(24, ScaleXY.X) * 3;
+            int rectW1 = buttonSize.Width * 2 + DpiHelper.GetScaledValue(24, ScaleXY.X) * 3;
             // The text area is text + 48 tall and the button starts 4 px above its bottom, at text
             // + 44. That equals the first two terms here, leaving 20 px under the button.
-            int rectH1 = textSize1.Height + DpiHelper.GetScaledValue(24, ScaleXY.Y) + DpiHelper.GetScaledValue(20, ScaleXY.Y) + btn1Size.Height + DpiHelper.GetScaledValue(20, ScaleXY.Y);
+            int rectH1 = textSize1.Height + DpiHelper.GetScaledValue(24, ScaleXY.Y) + DpiHelper.GetScaledValue(20, ScaleXY.Y) + buttonSize.Height + DpiHelper.GetScaledValue(20, ScaleXY.Y);
 
             // The box is centered horizontally on arrowX, the arrow's left edge, and ends 4 px
             // above the arrow.
@@ -181,11 +181,11 @@ namespace Zenvitor.DraveVo.Forms
             graphics.DrawRectangle(borderPen, tipRectX1, tipRectY1, rectW1, rectH1);
             Rectangle textRect = new Rectangle(tipRectX1, tipRectY1, rectW1, textSize1.Height + DpiHelper.GetScaledValue(24, ScaleXY.Y) * 2);
             graphics.DrawString(text1, Fonts.Font16, Brushes.White, textRect, textFormat);
-            int buttonX = tipRectX1 + (rectW1 - btn1Size.Width) / 2;
+            int buttonX = tipRectX1 + (rectW1 - buttonSize.Width) / 2;
             int buttonY = textRect.Bottom - DpiHelper.GetScaledValue(4, ScaleXY.Y);
-            button1Rect = new Rectangle(buttonX, buttonY, btn1Size.Width, btn1Size.Height);
+            button1Rect = new Rectangle(buttonX, buttonY, buttonSize.Width, buttonSize.Height);
             graphics.FillRectangle(buttonBackBrush, button1Rect);
-            graphics.DrawString(str2, Fonts.Font12, Brushes.White, button1Rect, StrFormat.BothCentered);
+            graphics.DrawString(gotIt, Fonts.Font12, Brushes.White, button1Rect, StrFormat.BothCentered);
         }
         private void DrawStep1(Graphics graphics)
         {
@@ -201,23 +201,23 @@ namespace Zenvitor.DraveVo.Forms
             // the target.
             int textMaxW = DpiHelper.GetScaledValue(184, ScaleXY.X);
             Size textSize2 = graphics.MeasureString(text2, Fonts.Font16, textMaxW, textFormat).ToSize();
-            string str1 = LangEx.Get("GotIt");
-            Size btn1Size = graphics.MeasureString(str1, Fonts.Font12, 1000, textFormat).ToSize();
-            btn1Size.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
-            btn1Size.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
+            string gotIt = LangEx.Get("GotIt");
+            Size buttonSize = graphics.MeasureString(gotIt, Fonts.Font12, 1000, textFormat).ToSize();
+            buttonSize.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
+            buttonSize.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
             int rectW2 = textSize2.Width + DpiHelper.GetScaledValue(24, ScaleXY.X);
-            int rectH2 = textSize2.Height + DpiHelper.GetScaledValue(24, ScaleXY.Y) + DpiHelper.GetScaledValue(20, ScaleXY.Y) + btn1Size.Height + DpiHelper.GetScaledValue(20, ScaleXY.Y);
+            int rectH2 = textSize2.Height + DpiHelper.GetScaledValue(24, ScaleXY.Y) + DpiHelper.GetScaledValue(20, ScaleXY.Y) + buttonSize.Height + DpiHelper.GetScaledValue(20, ScaleXY.Y);
 
             int tipRectX2 = tip2Bounds.Left + (tip2Bounds.Width - rectW2) / 2;
             int tipRectY2 = arrowY + arrowSize.Height + DpiHelper.GetScaledValue(4, ScaleXY.Y);
             graphics.DrawRectangle(borderPen, tipRectX2, tipRectY2, rectW2, rectH2);
             Rectangle textRect = new Rectangle(tipRectX2, tipRectY2, rectW2, textSize2.Height + DpiHelper.GetScaledValue(24, ScaleXY.Y) * 2);
             graphics.DrawString(text2, Fonts.Font16, Brushes.White, textRect, textFormat);
-            int buttonX = tipRectX2 + (rectW2 - btn1Size.Width) / 2;
+            int buttonX = tipRectX2 + (rectW2 - buttonSize.Width) / 2;
             int buttonY = textRect.Bottom - DpiHelper.GetScaledValue(4, ScaleXY.Y);
-            button2Rect = new Rectangle(buttonX, buttonY, btn1Size.Width, btn1Size.Height);
+            button2Rect = new Rectangle(buttonX, buttonY, buttonSize.Width, buttonSize.Height);
             graphics.FillRectangle(buttonBackBrush, button2Rect);
-            graphics.DrawString(str1, Fonts.Font12, Brushes.White, button2Rect, StrFormat.BothCentered);
+            graphics.DrawString(gotIt, Fonts.Font12, Brushes.White, button2Rect, StrFormat.BothCentered);
         }
         private void DrawStep2(Graphics graphics)
         {
@@ -226,22 +226,22 @@ namespace Zenvitor.DraveVo.Forms
             int arrowY = tip3Bounds.Bottom + DpiHelper.GetScaledValue(8, ScaleXY.Y);
             //绘制箭头
             graphics.DrawImage(ResMgr.Table.ImageTipArrow, arrowX, arrowY, arrowSize.Width, arrowSize.Height);
-            string str1 = LangEx.Get("DontShowAgain");
-            Size btn1Size = graphics.MeasureString(str1, Fonts.Font12, 1000, textFormat).ToSize();
-            btn1Size.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
-            btn1Size.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
-            string str2 = LangEx.Get("GotIt");
-            Size btn2Size = graphics.MeasureString(str2, Fonts.Font12, 1000, textFormat).ToSize();
-            btn2Size.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
-            btn2Size.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
+            string notAsk = LangEx.Get("DontShowAgain");
+            Size notAskSize = graphics.MeasureString(notAsk, Fonts.Font12, 1000, textFormat).ToSize();
+            notAskSize.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
+            notAskSize.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
+            string gotIt = LangEx.Get("GotIt");
+            Size gotItSize = graphics.MeasureString(gotIt, Fonts.Font12, 1000, textFormat).ToSize();
+            gotItSize.Width += DpiHelper.GetScaledValue(16, ScaleXY.X) * 2;
+            gotItSize.Height += DpiHelper.GetScaledValue(4, ScaleXY.Y) * 2;
             // Both buttons take the larger width and height so they match in size.
-            Size btnSize = new Size(Math.Max(btn1Size.Width, btn2Size.Width), Math.Max(btn1Size.Height, btn2Size.Height));
+            Size buttonSize = new Size(Math.Max(notAskSize.Width, gotItSize.Width), Math.Max(notAskSize.Height, gotItSize.Height));
             string text3 = LangEx.Get("TipForm2");
             // Wrap width equals the button row with its three 24 px gaps.
-            int textMaxW = btnSize.Width * 2 + DpiHelper.GetScaledValue(24, ScaleXY.X) * 3;
+            int textMaxW = buttonSize.Width * 2 + DpiHelper.GetScaledValue(24, ScaleXY.X) * 3;
             Size textSize3 = graphics.MeasureString(text3, Fonts.Font16, textMaxW, textFormat).ToSize();
             int rectW3 = textSize3.Width + DpiHelper.GetScaledValue(24, ScaleXY.X);
-            int rectH3 = textSize3.Height + DpiHelper.GetScaledValue(24, ScaleXY.Y) + DpiHelper.GetScaledValue(20, ScaleXY.Y) + btnSize.Height + DpiHelper.GetScaledValue(20, ScaleXY.Y);
+            int rectH3 = textSize3.Height + DpiHelper.GetScaledValue(24, ScaleXY.Y) + DpiHelper.GetScaledValue(20, ScaleXY.Y) + buttonSize.Height + DpiHelper.GetScaledValue(20, ScaleXY.Y);
 
             // The step 2 box is right-aligned to the form with a 20 px margin, not centered under
             // the arrow.
@@ -254,12 +254,12 @@ namespace Zenvitor.DraveVo.Forms
             // its right.
             int btnX4 = tipRectX3 + DpiHelper.GetScaledValue(24, ScaleXY.X);
             int btnY = textRect.Bottom - DpiHelper.GetScaledValue(4, ScaleXY.Y);
-            button4Rect = new Rectangle(btnX4, btnY, btnSize.Width, btnSize.Height);//不再显示按钮
+            button4Rect = new Rectangle(btnX4, btnY, buttonSize.Width, buttonSize.Height);//不再显示按钮
             graphics.FillRectangle(buttonBackBrush, button4Rect);
-            graphics.DrawString(str1, Fonts.Font12, Brushes.White, button4Rect, StrFormat.BothCentered);
-            button3Rect = new Rectangle(button4Rect.Right + DpiHelper.GetScaledValue(24, ScaleXY.X), btnY, btnSize.Width, btnSize.Height);//知道了按钮
+            graphics.DrawString(notAsk, Fonts.Font12, Brushes.White, button4Rect, StrFormat.BothCentered);
+            button3Rect = new Rectangle(button4Rect.Right + DpiHelper.GetScaledValue(24, ScaleXY.X), btnY, buttonSize.Width, buttonSize.Height);//知道了按钮
             graphics.FillRectangle(buttonBackBrush, button3Rect);
-            graphics.DrawString(str2, Fonts.Font12, Brushes.White, button3Rect, StrFormat.BothCentered);
+            graphics.DrawString(gotIt, Fonts.Font12, Brushes.White, button3Rect, StrFormat.BothCentered);
         }
 
         protected override void Dispose(bool disposing)

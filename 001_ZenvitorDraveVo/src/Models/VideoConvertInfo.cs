@@ -68,12 +68,12 @@ namespace Zenvitor.DraveVo.Models
         /// The labels are looked up when the object is created, so they follow the language active
         /// at that moment.
         /// </summary>
-        public string zdyWidth { get; set; } = LangEx.Get("Width");
+        public string customWidth { get; set; } = LangEx.Get("Width");
         //
         // 摘要:
         //     自定义
-        public string zdyHeight { get; set; } = LangEx.Get("Height");
+        public string customHeight { get; set; } = LangEx.Get("Height");
 
-        public string zdyBit { get; set; } = "Kbps";
+        public string customBit { get; set; } = "Kbps";
     }
 }

@@ -20,8 +20,8 @@ namespace Zenvitor.DraveVo
 
         /// <summary>
         /// Indices follow the designer's column order: 0 file, 1 file size, 2 compressed size, 3
-        /// video size, 4 status, 5 remove button. Reordering the columns means updating these, the
-        /// literal 4 in OnCompressProgressChanged and the Columns[2]/[3] tooltips.
+        /// video size, 4 status, 5 remove button. Reordering the columns means updating these and
+        /// the literal 4 in OnCompressProgressChanged.
         /// </summary>
         readonly int sizeColumnIndex = 3;
         readonly int compressedSizeColumnIndex = 2;
@@ -728,8 +728,8 @@ namespace Zenvitor.DraveVo
             toolTip.ShowAlways = true;
 
             toolTip.SetToolTip(picHelp, LangEx.Get("TipForm1"));
-            dgvList.Columns[3].ToolTipText = LangEx.Get("TipForm2");
-            dgvList.Columns[2].ToolTipText = LangEx.Get("TipForm3");
+            dgvList.Columns[sizeColumnIndex].ToolTipText = LangEx.Get("TipForm2");
+            dgvList.Columns[compressedSizeColumnIndex].ToolTipText = LangEx.Get("TipForm3");
         }
 
         protected override void UpdateLayout()
@@ -774,8 +774,8 @@ namespace Zenvitor.DraveVo
             colStatus.HeaderText = LangEx.Get("Status");
 
             toolTip.SetToolTip(picHelp, LangEx.Get("TipForm1"));
-            dgvList.Columns[3].ToolTipText = LangEx.Get("TipForm2");
-            dgvList.Columns[2].ToolTipText = LangEx.Get("TipForm3");
+            dgvList.Columns[sizeColumnIndex].ToolTipText = LangEx.Get("TipForm2");
+            dgvList.Columns[compressedSizeColumnIndex].ToolTipText = LangEx.Get("TipForm3");
 
             UpdateStrengthType(tbStrength.Value);
 

@@ -240,7 +240,7 @@ namespace Zenvitor.DraveVo.Forms
 				{
 					// Without DWM composition, the borderless form gets its shadow from the class
 					// drop-shadow style instead.
-					cp.ClassStyle |= 131072;
+					cp.ClassStyle |= CS_DROPSHADOW;
 				}
 				return cp;
 			}
@@ -273,7 +273,7 @@ namespace Zenvitor.DraveVo.Forms
 
 		protected override void WndProc(ref Message m)
 		{
-			if (m.Msg == 133 && this.m_aeroEnabled)
+			if (m.Msg == WM_NCPAINT && this.m_aeroEnabled)
 			{
 				// Sets DWMWA_NCRENDERING_POLICY (2) to enabled (2), then extends the frame 1px on
 				// each side so DWM draws a shadow around the borderless window.

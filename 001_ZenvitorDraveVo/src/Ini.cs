@@ -129,7 +129,7 @@ namespace Zenvitor.DraveVo
                 {
                     try
                     {
-                        System.Text.StringBuilder organicName = null;
+                        System.Text.StringBuilder buffer = null;
                         int SizeCount;
                         int NumByte = 1024;
                         // The buffer starts at 2048 chars and doubles while the result fills
@@ -138,14 +138,14 @@ namespace Zenvitor.DraveVo
                         do
                         {
                             NumByte *= 2;
-                            organicName = new System.Text.StringBuilder(NumByte);
+                            buffer = new System.Text.StringBuilder(NumByte);
                             // If the key or section is missing, the API copies Value into the
                             // buffer, so the caller's default comes back.
-                            SizeCount = Convert.ToInt32(GetPrivateProfileString(Section, Key, Value, organicName, Convert.ToInt32(organicName.Capacity), FileName));
+                            SizeCount = GetPrivateProfileString(Section, Key, Value, buffer, buffer.Capacity, FileName);
 
-                        } while (SizeCount >= organicName.Capacity - 1);
+                        } while (SizeCount >= buffer.Capacity - 1);
 
-                        return organicName.ToString();
+                        return buffer.ToString();
                     }
                     catch
                     {
@@ -170,7 +170,7 @@ namespace Zenvitor.DraveVo
                 {
                     // Returns nonzero on success and 0 on failure; -1 only if the call throws.
                     // Callers in this file ignore the result.
-                    return Convert.ToInt64(WritePrivateProfileString(Section, Key, Value, FileName));
+                    return WritePrivateProfileString(Section, Key, Value, FileName);
                 }
                 catch
                 {

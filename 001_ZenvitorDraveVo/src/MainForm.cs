@@ -360,19 +360,17 @@ namespace Zenvitor.DraveVo
             try
             {
                 Win32.CopyDataStruct cds = (Win32.CopyDataStruct)m.GetLParam(typeof(Win32.CopyDataStruct));
-                int mode = (int)cds.dwData;
                 byte[] strbyte = new byte[cds.cbData];
                 Marshal.Copy(cds.lpData, strbyte, 0, strbyte.Length);
-                UnicodeEncoding uni = new UnicodeEncoding();
-                string sData = uni.GetString(strbyte);
+                string sData = Encoding.Unicode.GetString(strbyte);
                 if (sData.StartsWith("SHOW_MAIN_WINDOW"))
                 {
                     // The window is shown through a posted callback, so this handler returns
                     // promptly to the sender.
-                    this.SafeBeginInvokeCallback((MethodInvoker)(() =>
+                    this.SafeBeginInvokeCallback(() =>
                     {
                         ShowMainWindow();
-                    }));
+                    });
                 }
             }
             catch (Exception ex)
@@ -410,7 +408,7 @@ namespace Zenvitor.DraveVo
 
         /// <summary>
         /// Exactly one button ends up selected, and only its view is visible. The compress button
-        /// takes that view's ConvertValid. The casts to object force a reference comparison.
+        /// takes that view's ConvertValid.
         /// </summary>
         private void OnViewButtonSelected(ViewButton sender)
         {
@@ -418,7 +416,7 @@ namespace Zenvitor.DraveVo
             {
                 foreach(var tuple in views.Values)
                 {
-                    tuple.Item1.IsSelected = tuple.Item2.Visible = (object)sender == (object)tuple.Item1;
+                    tuple.Item1.IsSelected = tuple.Item2.Visible = sender == tuple.Item1;
                     if (tuple.Item1.IsSelected)
                     {
                         btnCompress.Enabled = tuple.Item2.ConvertValid;

@@ -345,7 +345,7 @@ namespace Zenvitor.DraveVo
                                 log.Error(string.Format("Warn value compressStrength! {0}", compressStrength));
                                 compressStrength = 5;
                             }
-                            double rate = (double)vf.CompressSize.Width / (double)vf.VideoSize.Width;
+                            double rate = (double)vf.CompressSize.Width / vf.VideoSize.Width;
                             double min = vf.VideoInfo.VideoConvertInfo.minSize * rate * rate;
                             double max = vf.VideoInfo.VideoConvertInfo.maxSize * rate * rate;
                             // Estimate moves linearly from near max at strength 1 to min at
@@ -466,7 +466,7 @@ namespace Zenvitor.DraveVo
                     log.Error(string.Format("Warn value compressStrength! {0}", compressStrength));
                     compressStrength = 5;
                 }
-                double rate = (double)vf.CompressSize.Width / (double)vf.VideoSize.Width;
+                double rate = (double)vf.CompressSize.Width / vf.VideoSize.Width;
                 double min = vf.VideoInfo.VideoConvertInfo.minSize * rate * rate;
                 double max = vf.VideoInfo.VideoConvertInfo.maxSize * rate * rate;
                 double compress = ((max - min) * (9 - compressStrength)) / 9 + min;
@@ -652,7 +652,6 @@ namespace Zenvitor.DraveVo
                     outFileDirectory = Path.GetDirectoryName(outPath);
                     vf.SetOutFilePath(outPath);
 
-                    long compressedSize = (long)ccArg.FileCompressedSize.CompressedSize;
                     log.InfoFormat("Compressing video file FROM: {0}, TO: {1}, width: {2}, height: {3}",
                         vf.FilePath, vf.OutputFilePath, ccArg.Size.Width, ccArg.Size.Height);
                     try

@@ -197,7 +197,7 @@ namespace Zenvitor.DraveVo.Controls
 
         public void UpdateFileCompressedSize(DataGridViewCompressedSizeCell cell)
         {
-            FileCompressedSize value = (cell.Value) as FileCompressedSize;
+            FileCompressedSize value = cell.Value as FileCompressedSize;
             // Set first, so a ValueChanged raised when the range changes below clamps Value
             // already has the file.
             thisFile = cell.Tag as VideoFile;

@@ -68,7 +68,7 @@ namespace Zenvitor.DraveVo.Forms
                 // With AC_SRC_ALPHA the bitmap's own alpha sets each pixel's transparency.
                 // Constant alpha 255 adds no extra fade.
                 blendFunc.BlendOp = Win32.AC_SRC_OVER;
-                blendFunc.SourceConstantAlpha = byte.Parse("255");
+                blendFunc.SourceConstantAlpha = 255;
                 blendFunc.AlphaFormat = Win32.AC_SRC_ALPHA;
                 blendFunc.BlendFlags = 0;
 

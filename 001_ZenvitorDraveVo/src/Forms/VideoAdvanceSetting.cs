@@ -100,7 +100,7 @@ namespace Zenvitor.DraveVo.Forms
 		public VideoAdvanceSetting(VideoFile file)
 		{
 			this.thisfile = file;
-			this.aspectRatio = (double)this.thisfile.VideoSize.Width / (double)this.thisfile.VideoSize.Height;
+			this.aspectRatio = (double)this.thisfile.VideoSize.Width / this.thisfile.VideoSize.Height;
 			this.m_aeroEnabled = false;
 			this.InitializeComponent();
 			// Needs InitializeComponent to have run first, because cBoxBit is filled inside.
@@ -190,14 +190,13 @@ namespace Zenvitor.DraveVo.Forms
 			{
 				// Exact double comparison, so only sizes with exactly the same width/height ratio
 				// are offered.
-				if ((double)width / (double)height == (double)vs.Width / (double)vs.Height)
+				if ((double)width / height == (double)vs.Width / vs.Height)
 				{
-					VideoAdvanceSetting.Selection select = new VideoAdvanceSetting.Selection
+					this.selections.Add(new VideoAdvanceSetting.Selection
 					{
 						displayText = vs.ToString(),
 						size = vs
-					};
-					this.selections.Add(select);
+					});
 				}
 			}
 			// Fewer than 3 means the original size plus at most one aspect match. The presets are
@@ -206,12 +205,11 @@ namespace Zenvitor.DraveVo.Forms
 			{
 				foreach (VideoSize vs in VideoFileHelper.PresetVideoSizes)
 				{
-					VideoAdvanceSetting.Selection select = new VideoAdvanceSetting.Selection
+					this.selections.Add(new VideoAdvanceSetting.Selection
 					{
 						displayText = vs.ToString(),
 						size = vs
-					};
-					this.selections.Add(select);
+					});
 				}
 			}
 			foreach (int vb in this.thisfile.VideoInfo.VideoConvertInfo.videoBps)
@@ -219,7 +217,7 @@ namespace Zenvitor.DraveVo.Forms
 				this.cBoxBit.Items.Add(vb);
 			}
 			// Requires videoBps to be non-empty.
-			this.minBit = (double)this.thisfile.VideoInfo.VideoConvertInfo.videoBps[0];
+			this.minBit = this.thisfile.VideoInfo.VideoConvertInfo.videoBps[0];
 			// This entry has no size. Every handler treats the last index as custom, so it must
 			// stay last.
 			this.selections.Add(new VideoAdvanceSetting.Selection
@@ -455,7 +453,7 @@ namespace Zenvitor.DraveVo.Forms
 			this.txtWidth.Text = "";
 			this.txtHeight.Text = "";
 			// The rate is relative to the source width and is stored on the file.
-			double rate = (double)this.selections[c.SelectedIndex].size.Width / (double)this.thisfile.VideoSize.Width;
+			double rate = (double)this.selections[c.SelectedIndex].size.Width / this.thisfile.VideoSize.Width;
 			this.thisfile.Rate = rate;
 			this.cBoxBit.Items.Clear();
 			foreach (int vb in this.thisfile.VideoInfo.VideoConvertInfo.videoBps)
@@ -463,7 +461,7 @@ namespace Zenvitor.DraveVo.Forms
 				// Bitrate scales with the square of the width ratio because pixel count shrinks in
 				// both dimensions. For example, 1920 to 960 gives a rate of 0.5, so 2000 becomes
 				// 500.
-				this.cBoxBit.Items.Add((int)((double)vb * rate * rate));
+				this.cBoxBit.Items.Add((int)(vb * rate * rate));
 			}
 			this.cBoxBit.Items.Add(LangEx.Get("Diy"));
 			// Any earlier bit choice is reset whenever the size changes.
@@ -554,15 +552,15 @@ namespace Zenvitor.DraveVo.Forms
 				// Height is derived from the width and the source aspect ratio, which is why
 				// txtHeight is disabled. For 1920x1080 (ratio about 1.778), a width of 1280 gives
 				// 720.
-				this.txtHeight.Text = Convert.ToInt32((double)width / this.aspectRatio).ToString();
-				double rate = (double)width / (double)this.thisfile.VideoSize.Width;
+				this.txtHeight.Text = Convert.ToInt32(width / this.aspectRatio).ToString();
+				double rate = (double)width / this.thisfile.VideoSize.Width;
 				this.thisfile.Rate = rate;
 				this.cBoxBit.Items.Clear();
 				foreach (int vb in this.thisfile.VideoInfo.VideoConvertInfo.videoBps)
 				{
 					// Uses the same squared scaling as the preset path. Typing 960 for a 1920-wide
 					// source turns each entry into a quarter of its value.
-					this.cBoxBit.Items.Add((int)((double)vb * rate * rate));
+					this.cBoxBit.Items.Add((int)(vb * rate * rate));
 				}
 				this.cBoxBit.Items.Add(LangEx.Get("Diy"));
 				this.cBoxBit.SelectedIndex = 0;

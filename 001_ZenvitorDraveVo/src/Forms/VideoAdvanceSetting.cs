@@ -95,7 +95,7 @@ namespace Zenvitor.DraveVo.Forms
 
 		private ImageButton imgBtnHelp;
 
-		private List<VideoAdvanceSetting.Selection> selections = new List<VideoAdvanceSetting.Selection>();
+		private List<Selection> selections = new List<Selection>();
 
 		public VideoAdvanceSetting(VideoFile file)
 		{
@@ -181,7 +181,7 @@ namespace Zenvitor.DraveVo.Forms
 		private void LoadComboxData(int width, int height)
 		{
 			VideoSize base_size = new VideoSize(width, height, LangEx.Get("OriginalSize"));
-			this.selections.Add(new VideoAdvanceSetting.Selection
+			this.selections.Add(new Selection
 			{
 				displayText = base_size.ToString(),
 				size = base_size
@@ -192,7 +192,7 @@ namespace Zenvitor.DraveVo.Forms
 				// are offered.
 				if ((double)width / height == (double)vs.Width / vs.Height)
 				{
-					this.selections.Add(new VideoAdvanceSetting.Selection
+					this.selections.Add(new Selection
 					{
 						displayText = vs.ToString(),
 						size = vs
@@ -205,7 +205,7 @@ namespace Zenvitor.DraveVo.Forms
 			{
 				foreach (VideoSize vs in VideoFileHelper.PresetVideoSizes)
 				{
-					this.selections.Add(new VideoAdvanceSetting.Selection
+					this.selections.Add(new Selection
 					{
 						displayText = vs.ToString(),
 						size = vs
@@ -220,7 +220,7 @@ namespace Zenvitor.DraveVo.Forms
 			this.minBit = this.thisfile.VideoInfo.VideoConvertInfo.videoBps[0];
 			// This entry has no size. Every handler treats the last index as custom, so it must
 			// stay last.
-			this.selections.Add(new VideoAdvanceSetting.Selection
+			this.selections.Add(new Selection
 			{
 				displayText = LangEx.Get("Diy")
 			});
@@ -252,7 +252,7 @@ namespace Zenvitor.DraveVo.Forms
 				return false;
 			}
 			int enabled = 0;
-			VideoAdvanceSetting.DwmIsCompositionEnabled(ref enabled);
+			DwmIsCompositionEnabled(ref enabled);
 			if (enabled != 1)
 			{
 				return false;
@@ -261,7 +261,7 @@ namespace Zenvitor.DraveVo.Forms
 		}
 
 		[DllImport("dwmapi.dll")]
-		public static extern int DwmExtendFrameIntoClientArea(nint hWnd, ref VideoAdvanceSetting.MARGINS pMarInset);
+		public static extern int DwmExtendFrameIntoClientArea(nint hWnd, ref MARGINS pMarInset);
 
 		[DllImport("dwmapi.dll")]
 		public static extern int DwmSetWindowAttribute(nint hwnd, int attr, ref int attrValue, int attrSize);
@@ -276,15 +276,15 @@ namespace Zenvitor.DraveVo.Forms
 				// Sets DWMWA_NCRENDERING_POLICY (2) to enabled (2), then extends the frame 1px on
 				// each side so DWM draws a shadow around the borderless window.
 				int attrValue = 2;
-				VideoAdvanceSetting.DwmSetWindowAttribute(base.Handle, 2, ref attrValue, 4);
-				VideoAdvanceSetting.MARGINS margins = new VideoAdvanceSetting.MARGINS
+				DwmSetWindowAttribute(base.Handle, 2, ref attrValue, 4);
+				MARGINS margins = new MARGINS
 				{
 					bottomHeight = 1,
 					leftWidth = 1,
 					rightWidth = 1,
 					topHeight = 1
 				};
-				VideoAdvanceSetting.DwmExtendFrameIntoClientArea(base.Handle, ref margins);
+				DwmExtendFrameIntoClientArea(base.Handle, ref margins);
 			}
 			base.WndProc(ref m);
 		}
@@ -621,29 +621,29 @@ namespace Zenvitor.DraveVo.Forms
 		{
 			// The static flag limits the automatic tip to once per process. The config flag is
 			// cleared when AdvanceTipForm.Show returns true.
-			if (AppConfig.AppShowVideoAdvanceTip && !VideoAdvanceSetting.tipShowed)
+			if (AppConfig.AppShowVideoAdvanceTip && !tipShowed)
 			{
-				AppConfig.AppShowVideoAdvanceTip = !AdvanceTipForm.Show(MainForm.Instance, ControlExtensions.GetBoundsOnScreen(this), new Rectangle[]
+				AppConfig.AppShowVideoAdvanceTip = !AdvanceTipForm.Show(MainForm.Instance, this.GetBoundsOnScreen(), new Rectangle[]
 				{
-					ControlExtensions.GetBoundsOnScreen(this.cBoxResolution),
-					ControlExtensions.GetBoundsOnScreen(this.cBoxBit),
-					ControlExtensions.GetBoundsOnScreen(this.cBoxFrame),
-					ControlExtensions.GetBoundsOnScreen(this.cBoxABit),
-					ControlExtensions.GetBoundsOnScreen(this.cBoxSample)
+					this.cBoxResolution.GetBoundsOnScreen(),
+					this.cBoxBit.GetBoundsOnScreen(),
+					this.cBoxFrame.GetBoundsOnScreen(),
+					this.cBoxABit.GetBoundsOnScreen(),
+					this.cBoxSample.GetBoundsOnScreen()
 				});
-				VideoAdvanceSetting.tipShowed = true;
+				tipShowed = true;
 			}
 		}
 
 		private void imgBtnHelp_Click(object sender, EventArgs e)
 		{
-			AppConfig.AppShowVideoAdvanceTip = !AdvanceTipForm.Show(MainForm.Instance, ControlExtensions.GetBoundsOnScreen(this), new Rectangle[]
+			AppConfig.AppShowVideoAdvanceTip = !AdvanceTipForm.Show(MainForm.Instance, this.GetBoundsOnScreen(), new Rectangle[]
 			{
-				ControlExtensions.GetBoundsOnScreen(this.cBoxResolution),
-				ControlExtensions.GetBoundsOnScreen(this.cBoxBit),
-				ControlExtensions.GetBoundsOnScreen(this.cBoxFrame),
-				ControlExtensions.GetBoundsOnScreen(this.cBoxABit),
-				ControlExtensions.GetBoundsOnScreen(this.cBoxSample)
+				this.cBoxResolution.GetBoundsOnScreen(),
+				this.cBoxBit.GetBoundsOnScreen(),
+				this.cBoxFrame.GetBoundsOnScreen(),
+				this.cBoxABit.GetBoundsOnScreen(),
+				this.cBoxSample.GetBoundsOnScreen()
 			});
 		}
 
